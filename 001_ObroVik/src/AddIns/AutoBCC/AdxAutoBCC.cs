@@ -4,7 +4,6 @@ namespace ObroVik.AddIns.AutoBCC
 	using System.Runtime.InteropServices;
 
 	using Microsoft.Office.Core;
-	using Ablebits.NativeAPI;
 	using O = Microsoft.Office.Interop.Outlook;
 
 	using ObroVik.MSO;

@@ -3,15 +3,15 @@ using System.Windows.Forms;
 using System.IO;
 using Microsoft.Win32;
 using ObroVik.MSO;
-using ObroVik.Addins.Common;
+using ObroVik.AddIns.Common;
 
-namespace ObroVik.Addins.AutoBCC
+namespace ObroVik.AddIns.AutoBCC
 {
 	/// <summary>
 	/// Central constants and settings for the add-in; compound constants are concatenated at
 	/// compile time, so changing a base piece changes every name, path and key built from it.
 	/// </summary>
-	internal static class Consts
+	internal static partial class Consts
 	{
 		public const string ProtKey = @"Add-in Express\Auto BCC for Outlook";
 		public const string ProductKeyPrefix = "KBCC3";
@@ -29,12 +29,6 @@ namespace ObroVik.Addins.AutoBCC
 		public const string ProductNameLong = ProductNameIxnenexPrefix + " " + ProductName;
 		public const string ProductHomePage = @"http://www.vendor.example/outlook-blind-carbon-copy-bcc-email-addins/index.php?r1=visitsite&r2=bcc&r3=about";
 		public const string ProductUninstallCode = "{77C8CE3E-FB24-4BCA-8645-82965EE1CB51}";
-		/// <summary>
-		/// Evaluates to "Auto BCC for Microsoft Outlook", which differs from ProductName because it
-		/// omits "/CC", a character not allowed in folder names.
-		/// </summary>
-		public const string ProductDir = "Auto BCC" + ProductHostName;
-		public const string ProductDirFull = @"Add-in Express\" + ProductDir;
 		/// <summary>
 		/// Relative to HKEY_LOCAL_MACHINE or HKEY_CURRENT_USER as chosen by the caller; the leading
 		/// "SOFTWARE\" must stay because registry subkey paths are relative to a root.
@@ -67,11 +61,6 @@ namespace ObroVik.Addins.AutoBCC
 			set { _ProductLicense = value;}
 		}
 
-		/// <summary>
-		/// Same subkey as ProtKeyFullPath apart from letter case; Windows registry key names are
-		/// case-insensitive, so both open the same key under a given root.
-		/// </summary>
-		public const string OptionsKey = @"Software\" + ProtKey;
 		/// <summary>
 		/// The leading backslash lets this be appended directly to OptionsKey, giving
 		/// "Software\...\Forms".
@@ -114,7 +103,6 @@ namespace ObroVik.Addins.AutoBCC
 		/// Trial limits are counted in days; with a maximum of 15 and a warning at 5 days left,
 		/// warnings begin from day 10.
 		/// </summary>
-		public const int TRIAL_MIN_DAYS_LEFT = 1;
 		public const int TRIAL_WARNING_DAYS_LEFT = 5;
 		public const int TRIAL_NAGSCREEN_DAYS_PASSED = 5;
 		public const int TRIAL_MAX_DAYS = 15;
@@ -141,8 +129,6 @@ namespace ObroVik.Addins.AutoBCC
 		public const string msgRuleValidationCompleted = "Validation is completed.";
 		public const string newRuleDefaultName = "New rule";
 		
- 		public const string ADDIN_LOG_FILE_NAME = "Ixnenex-AutoBCC.log";
-		public const string ADDIN_MAIL_RULES_FILE_NAME = "AutoBCC-Options.xml";
 
 		public const string SearchListEditBoxCaption = "Specify a word or pharse to search for in {0}:";
 

@@ -7,7 +7,7 @@ using ObroVik.AddIns.Common;
 
 namespace ObroVik.AddIns.AutoBCC {
   [ComVisible(false)]
-  static class Consts {
+  static partial class Consts {
     /// <summary>
     /// ProductDirFull and OptionsKey are relative paths built under a vendor folder. Renaming them
     /// moves where existing settings are looked for.

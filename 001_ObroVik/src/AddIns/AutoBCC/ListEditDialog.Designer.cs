@@ -1,4 +1,4 @@
-namespace ObroVik.Addins.AutoBCC
+namespace ObroVik.AddIns.AutoBCC
 {
     partial class ListEditDialog
     {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using DevExpress.Skins;
 using DevExpress.UserSkins;
 
-namespace ObroVik.Addins.AutoBCC
+namespace ObroVik.AddIns.AutoBCC
 {
     public partial class ListEditDialog : DevExpress.XtraEditors.XtraForm
     {

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace ObroVik.Addins.Common
+namespace ObroVik.AddIns.Common
 {
   public class MessageBoxHtml
   {

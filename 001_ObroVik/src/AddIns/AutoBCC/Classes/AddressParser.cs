@@ -1,6 +1,6 @@
 using System;
 
-namespace ObroVik.Addins.AutoBCC.Classes
+namespace ObroVik.AddIns.AutoBCC.Classes
 {
     public static class AddressParser
     {

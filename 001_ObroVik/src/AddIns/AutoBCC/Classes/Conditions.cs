@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 
 
-namespace ObroVik.Addins.AutoBCC.Classes
+namespace ObroVik.AddIns.AutoBCC.Classes
 {
     /// <summary>
     /// Base for all rule conditions. ConditionType is fixed by the constructor and only subclasses

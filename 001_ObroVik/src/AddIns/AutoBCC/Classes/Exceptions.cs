@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-namespace ObroVik.Addins.AutoBCC.Classes
+namespace ObroVik.AddIns.AutoBCC.Classes
 {
 	[Serializable]
 	public class AdxAddInOutlookException : Exception

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 
-namespace ObroVik.Addins.AutoBCC.Classes
+namespace ObroVik.AddIns.AutoBCC.Classes
 {
     public static class ListUtils
     {

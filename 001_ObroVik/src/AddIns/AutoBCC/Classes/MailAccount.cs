@@ -2,7 +2,7 @@ using System;
 using DevExpress.XtraEditors.Repository;
 using ObroVik.MSO;
 
-namespace ObroVik.Addins.AutoBCC.Classes
+namespace ObroVik.AddIns.AutoBCC.Classes
 {
     /// <summary>
     /// One Outlook mail account. Clear and Assign cover the same fields; longNameForLog is touched

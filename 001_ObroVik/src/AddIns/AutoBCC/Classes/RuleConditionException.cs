@@ -1,6 +1,6 @@
 using System;
 
-namespace ObroVik.Addins.AutoBCC.Classes
+namespace ObroVik.AddIns.AutoBCC.Classes
 {
     [Serializable]
     public class RuleConditionException : Exception

@@ -24,6 +24,11 @@ namespace ObroVik.AddIns.AutoBCC.Classes
 			Assign(source);
 		}
 
+		public Rules(Rules source) : this(source.outlookAccounts)
+		{
+			Assign(source);
+		}
+
 		public void Assign(Rules source)
 		{
 			// Each rule is copied through the Rule copy constructor rather than shared with the

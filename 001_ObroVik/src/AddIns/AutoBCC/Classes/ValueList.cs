@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-namespace ObroVik.Addins.AutoBCC.Classes
+namespace ObroVik.AddIns.AutoBCC.Classes
 {
     /// <summary>
     /// List of strings whose lookups ignore case under the invariant culture.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.Skins;
 
-namespace ObroVik.Addins.AutoBCC.Forms
+namespace ObroVik.AddIns.AutoBCC.Forms
 {
     public partial class AddressListEditDialog : ListEditDialog
     {

@@ -1,4 +1,4 @@
-namespace ObroVik.Addins.AutoBCC.Forms
+namespace ObroVik.AddIns.AutoBCC.Forms
 {
     partial class AddressListEditDialog
     {

@@ -1,4 +1,4 @@
-namespace ObroVik.Addins.AutoBCC.Forms {
+namespace ObroVik.AddIns.AutoBCC.Forms {
 	#region Using Directives
 	using System;
 	using System.Drawing;
@@ -16,8 +16,8 @@ namespace ObroVik.Addins.AutoBCC.Forms {
 	using DevExpress.XtraBars;
 	using DevExpress.XtraEditors.Controls;
 	
-	using ObroVik.Addins.AutoBCC.Classes;
-	using ObroVik.Addins.Common;
+	using ObroVik.AddIns.AutoBCC.Classes;
+	using ObroVik.AddIns.Common;
 	using ObroVik.MSO;
     using ObroVik.AddIns.Templates;
 	#endregion
