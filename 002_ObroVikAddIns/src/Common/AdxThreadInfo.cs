@@ -354,22 +354,22 @@ namespace ObroVik.AddIns.Common
 				// Every COM reference taken in the try block is released here, whether or not it
 				// succeeded.
 				if (mailItem != null)
-					Marshal.ReleaseComObject(mailItem);
+					ObroVik.AddIns.Common.adxUtils.ReleaseComObject(mailItem);
 				mailItem = null;
 				if (recipient != null)
-					Marshal.ReleaseComObject(recipient);
+					ObroVik.AddIns.Common.adxUtils.ReleaseComObject(recipient);
 				recipient = null;
 				if (recipients != null)
-					Marshal.ReleaseComObject(recipients);
+					ObroVik.AddIns.Common.adxUtils.ReleaseComObject(recipients);
 				recipients = null;
 				if (inspector != null)
-					Marshal.ReleaseComObject(inspector);
+					ObroVik.AddIns.Common.adxUtils.ReleaseComObject(inspector);
 				inspector = null;
 				if (wdDoc != null)
-					Marshal.ReleaseComObject(wdDoc);
+					ObroVik.AddIns.Common.adxUtils.ReleaseComObject(wdDoc);
 				wdDoc = null;
 				if (range != null)
-					Marshal.ReleaseComObject(range);
+					ObroVik.AddIns.Common.adxUtils.ReleaseComObject(range);
 				range = null;
 			}
 		}

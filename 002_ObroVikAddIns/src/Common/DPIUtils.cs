@@ -47,6 +47,15 @@ namespace ObroVik.AddIns.Common
             return Convert.ToInt32(floatSize);
         }
 
+        /// <summary>
+        /// Scales a 96-DPI design size to the given DPI, for example 20 at 144 DPI becomes 30.
+        /// </summary>
+        public static int GetDPISize(int baseSize, int dpi)
+        {
+            float floatSize = (float)baseSize * ((float)dpi / 96);
+            return Convert.ToInt32(floatSize);
+        }
+
         public static int GetReverseSizeFromDpiInt(int baseSize)
         {
             // The inverse of GetSizeFromDpiInt. For example, 30 at 144 DPI becomes 20.

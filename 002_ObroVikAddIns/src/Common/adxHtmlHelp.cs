@@ -18,6 +18,11 @@ namespace ObroVik.AddIns.Common
             Process.Start(helpUrl);
         }
 
+        public static string TryAddParams(string helpFile)
+        {
+            return TryAddParams(helpFile, string.Empty);
+        }
+
         /// <summary>
         /// urlHostVersion must be non-null. With no version the "&amp;r3={0}" part is dropped. The
         /// format is applied only when exactly one brace pair remains, e.g. "h?a=1&amp;r3={0}" with

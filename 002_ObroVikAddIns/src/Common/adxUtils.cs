@@ -48,7 +48,7 @@ namespace ObroVik.AddIns.Common
         /// </summary>
         public static int ReleaseComObject(Object o)
         {
-            return (o == null) ? 0 : Marshal.ReleaseComObject(o);
+            return (o == null || !Marshal.IsComObject(o)) ? 0 : Marshal.ReleaseComObject(o);
         }
 
         public static string CultureNumberDecimalSeparator { get { return System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator; } }

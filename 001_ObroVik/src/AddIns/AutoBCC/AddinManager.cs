@@ -16,8 +16,6 @@ using ObroVik.AddIns.AutoBCC.Forms;
 using System.Drawing;
 using System.Windows.Forms;
 using ObroVik.AddIns.AutoBCC.Localization;
-using ObroVik.AddIns.Common.Licenses;
-using ObroVik.AddIns.AutoBCC.Options;
 
 namespace ObroVik.AddIns.AutoBCC
 {
@@ -271,12 +269,12 @@ namespace ObroVik.AddIns.AutoBCC
                         finally
                         {
                             if (msgRecipient != null)
-                                Marshal.ReleaseComObject(msgRecipient);
+                                adxUtils.ReleaseComObject(msgRecipient);
 
                             msgRecipient = null;
 
                             if (addressEntry != null)
-                                Marshal.ReleaseComObject(addressEntry);
+                                adxUtils.ReleaseComObject(addressEntry);
 
                             addressEntry = null;
                         }
@@ -337,7 +335,7 @@ namespace ObroVik.AddIns.AutoBCC
 
 
 
-                        if (ObroVik.AddIns.Common.Options.AdminOptions.DisplayInOutlook)
+                        if (Options.AdminOptions.DisplayInOutlook)
                         ObroVik.AddIns.Common.Messages.ShowWarning(AddinImages.auto_bcc_cc,
                             string.Format(ObroVik.AddIns.AutoBCC.Localization.messages.ERR_CANT_RESOLVE_RECIPIENT,
                             recipient.ToString(), ObroVik.AddIns.AutoBCC.Localization.strings.ProductNameShort),
@@ -354,7 +352,7 @@ namespace ObroVik.AddIns.AutoBCC
 
                 // makes the popup form visible with the required values for cc and bcc
                 if (e.Cancel == false
-                    && ObroVik.AddIns.Common.Options.AdminOptions.DisplayInOutlook
+                    && Options.AdminOptions.DisplayInOutlook
                     && Options.UserOptions.ShowNotification
                     && lstNewRecipients.Count > 0)
                 {
@@ -864,7 +862,7 @@ namespace ObroVik.AddIns.AutoBCC
 
         public void GetExplorerMainMenu(ObroVik.MSO.ADXOlExplorerMainMenu menu)
         {
-            if (!ObroVik.AddIns.Common.Options.AdminOptions.DisplayInOutlook)
+            if (!Options.AdminOptions.DisplayInOutlook)
                 return;
 
             menuTools = new ObroVik.MSO.ADXCommandBarPopup(menu.Container);
@@ -906,7 +904,7 @@ namespace ObroVik.AddIns.AutoBCC
             {
                 // The settings button is allowed only when the add-in is displayed in Outlook and
                 // not locked there, the same rule that enables the ribbon button.
-                if (ObroVik.AddIns.Common.Options.AdminOptions.DisplayInOutlook && !ObroVik.AddIns.Common.Options.AdminOptions.LockInOutlook)
+                if (Options.AdminOptions.DisplayInOutlook && !Options.AdminOptions.LockInOutlook)
                     return true;
 
                 return false;
@@ -915,7 +913,7 @@ namespace ObroVik.AddIns.AutoBCC
 
         public void ShowAddinSettings()
         {
-            var frm = new ObroVik.AddIns.AutoBCC.Forms.frmSettings();
+            var frm = new ObroVik.AddIns.AutoBCC.Forms.frmSettings(null);
             frm.ShowInTaskbar = false;
             frm.ShowDialogEx();
         }

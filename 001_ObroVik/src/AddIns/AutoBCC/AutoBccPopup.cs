@@ -160,7 +160,7 @@ namespace ObroVik.AddIns.AutoBCC
             {
                 if (explorerObject != null)
                 {
-                    Marshal.ReleaseComObject(explorerObject);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(explorerObject);
                 }
                 explorerObject = null;
             }

@@ -5,6 +5,7 @@ using Outlook = Microsoft.Office.Interop.Outlook;
 using System.Reflection;
 
 namespace ObroVik.AddIns.AutoBCC {
+   using MAPI = global::MAPI.MAPI;
    /// <summary>
    /// Gathers, in one pass over an outgoing message, what the rules read: recipients split by type,
    /// visible attachment names, subject, the represented sender and the matching sending account.
@@ -196,7 +197,7 @@ namespace ObroVik.AddIns.AutoBCC {
             // The accessor is released in finally, so it is released on both the success and the
             // failure path.
             if (propertyAccessorObject != null) {
-               System.Runtime.InteropServices.Marshal.ReleaseComObject(propertyAccessorObject);
+               ObroVik.AddIns.Common.adxUtils.ReleaseComObject(propertyAccessorObject);
             }
             propertyAccessorObject = null;
          }
@@ -227,7 +228,7 @@ namespace ObroVik.AddIns.AutoBCC {
             AddinManager.Logger.AddException("MailItemInfo.getRepresentingName", ex);
          } finally {
             if (propertyAccessorObject != null) {
-               System.Runtime.InteropServices.Marshal.ReleaseComObject(propertyAccessorObject);
+               ObroVik.AddIns.Common.adxUtils.ReleaseComObject(propertyAccessorObject);
             }
             propertyAccessorObject = null;
          }
@@ -371,7 +372,7 @@ namespace ObroVik.AddIns.AutoBCC {
                               } catch (Exception) { }
                            } finally {
                               if (exchangeUser != null) {
-                                 System.Runtime.InteropServices.Marshal.ReleaseComObject(exchangeUser);
+                                 ObroVik.AddIns.Common.adxUtils.ReleaseComObject(exchangeUser);
                               }
                            }
                         } else {
@@ -448,12 +449,12 @@ namespace ObroVik.AddIns.AutoBCC {
                      result.Add(item);
                   } finally {
                      if (exchangeUser != null) {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(exchangeUser);
+                        ObroVik.AddIns.Common.adxUtils.ReleaseComObject(exchangeUser);
                      }
                   }
                } finally {
                   if (entry != null) {
-                     System.Runtime.InteropServices.Marshal.ReleaseComObject(entry);
+                     ObroVik.AddIns.Common.adxUtils.ReleaseComObject(entry);
                   }
                }
             }
@@ -462,7 +463,7 @@ namespace ObroVik.AddIns.AutoBCC {
             AddinManager.Logger.AddException("MailItemInfo.processAddresList", ex);
          } finally {
             if (entries != null) {
-               System.Runtime.InteropServices.Marshal.ReleaseComObject(entries);
+               ObroVik.AddIns.Common.adxUtils.ReleaseComObject(entries);
                entries = null;
             }
          }

@@ -7,6 +7,9 @@ using ObroVik.AddIns.AutoBCC.Classes;
 
 namespace ObroVik.AddIns.AutoBCC
 {
+    using MAPI = global::MAPI.MAPI;
+    using static global::MAPI.MAPI;
+
     [ComVisible(false)]
     class adxAddressBook
     {
@@ -147,7 +150,7 @@ namespace ObroVik.AddIns.AutoBCC
                     finally
                     {
                         if (curAddrList != null)
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(curAddrList);
+                            ObroVik.AddIns.Common.adxUtils.ReleaseComObject(curAddrList);
                         curAddrList = null;
                     }
                 }
@@ -164,10 +167,10 @@ namespace ObroVik.AddIns.AutoBCC
             {
                 if (!notFound)
                 {
-                    if (addrList != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(addrList);
+                    if (addrList != null) ObroVik.AddIns.Common.adxUtils.ReleaseComObject(addrList);
                     addrList = null;
                 }
-                if (addrLists != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(addrLists);
+                if (addrLists != null) ObroVik.AddIns.Common.adxUtils.ReleaseComObject(addrLists);
                 addrLists = null;
             }
             return null;
@@ -384,7 +387,7 @@ namespace ObroVik.AddIns.AutoBCC
                     {
                         if (exchangeUser != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(exchangeUser);
+                            ObroVik.AddIns.Common.adxUtils.ReleaseComObject(exchangeUser);
                         }
                         exchangeUser = null;
                     }
@@ -406,7 +409,7 @@ namespace ObroVik.AddIns.AutoBCC
                     {
                         if (propertyAccessor != null)
                         {
-                            System.Runtime.InteropServices.Marshal.ReleaseComObject(propertyAccessor);
+                            ObroVik.AddIns.Common.adxUtils.ReleaseComObject(propertyAccessor);
                         }
                         propertyAccessor = null;
                     }

@@ -238,7 +238,7 @@ namespace ObroVik.AddIns.Common.OL
                 {
                     // The address book returned by GetAddrBook is owned here and is released even
                     // if resolution throws.
-                    Marshal.ReleaseComObject(iAddrBook);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(iAddrBook);
                 }
             }
             return strSMTPAddress;
@@ -299,7 +299,7 @@ namespace ObroVik.AddIns.Common.OL
                             }
                             finally
                             {
-                                Marshal.ReleaseComObject(o1);
+                                ObroVik.AddIns.Common.adxUtils.ReleaseComObject(o1);
                             }
                         }
                     }

@@ -273,7 +273,7 @@ namespace ObroVik.AddIns.Common.OL
                 finally
                 {
                     if (addrObject != null)
-                        Marshal.ReleaseComObject(addrObject);
+                        ObroVik.AddIns.Common.adxUtils.ReleaseComObject(addrObject);
                     addrObject = null;
                 }
             }
@@ -529,10 +529,10 @@ namespace ObroVik.AddIns.Common.OL
                         finally
                         {
                             if (store != null)
-                                Marshal.ReleaseComObject(store);
+                                ObroVik.AddIns.Common.adxUtils.ReleaseComObject(store);
                             store = null;
                             if (outboxFolder != null)
-                                Marshal.ReleaseComObject(outboxFolder);
+                                ObroVik.AddIns.Common.adxUtils.ReleaseComObject(outboxFolder);
                             outboxFolder = null;
                         }
                     }
@@ -543,10 +543,10 @@ namespace ObroVik.AddIns.Common.OL
                 finally
                 {
                     if (nameSpace != null)
-                        Marshal.ReleaseComObject(nameSpace);
+                        ObroVik.AddIns.Common.adxUtils.ReleaseComObject(nameSpace);
                     nameSpace = null;
                     if (stores != null)
-                        Marshal.ReleaseComObject(stores);
+                        ObroVik.AddIns.Common.adxUtils.ReleaseComObject(stores);
                     stores = null;
                 }
 
@@ -595,11 +595,11 @@ namespace ObroVik.AddIns.Common.OL
             finally
             {
                 if (properties != null)
-                    Marshal.ReleaseComObject(properties);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(properties);
                 properties = null;
 
                 if (property != null)
-                    Marshal.ReleaseComObject(property);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(property);
                 property = null;
             }
 
@@ -668,11 +668,11 @@ namespace ObroVik.AddIns.Common.OL
             finally
             {
                 if (properties != null)
-                    Marshal.ReleaseComObject(properties);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(properties);
                 properties = null;
 
                 if (property != null)
-                    Marshal.ReleaseComObject(property);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(property);
                 property = null;
             }
         }
@@ -725,11 +725,11 @@ namespace ObroVik.AddIns.Common.OL
             finally
             {
                 if (properties != null)
-                    Marshal.ReleaseComObject(properties);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(properties);
                 properties = null;
 
                 if (property != null)
-                    Marshal.ReleaseComObject(property);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(property);
                 property = null;
             }
         }

@@ -72,6 +72,57 @@ namespace ObroVik.AddIns.Templates.CustomControls {
             }
         }
 
+        private const int WM_DPICHANGED = 0x02E0;
+        private int dpi = Convert.ToInt32(ObroVik.AddIns.Common.DPIUtils.DPI);
+        private float dpiFactor = ObroVik.AddIns.Common.DPIUtils.DPI / 96f;
+
+        /// <summary>
+        /// The DPI of the monitor the form is on: the system DPI until Windows reports another one.
+        /// </summary>
+        public int DPI {
+            get { return dpi; }
+        }
+        /// <summary>
+        /// DPI relative to 96, for example 1.5 at 144 DPI.
+        /// </summary>
+        public float DPIFactor {
+            get { return dpiFactor; }
+        }
+
+        /// <summary>
+        /// Runs when the form has moved to a monitor with another DPI. Overrides call the base
+        /// first, so DPI and DPIFactor already hold the new values.
+        /// </summary>
+        protected virtual void OnDPIChanged(int dpi, float dpiFactor) {
+            this.dpi = dpi;
+            this.dpiFactor = dpiFactor;
+        }
+        public void ResetDPI(int dpi, float dpiFactor, bool recursive) {
+            ObroVik.AddIns.ObdelixControls.ControlDPIExtensions.ResetDPI(this, dpi, dpiFactor, recursive);
+        }
+        public void RelocateDPIManually(bool changeLocationAndSize) {
+            ObroVik.AddIns.Common.DPIUtils.RelocateDPIManually(this, changeLocationAndSize);
+        }
+        protected override void WndProc(ref Message m) {
+            base.WndProc(ref m);
+            if (m.Msg == WM_DPICHANGED) {
+                // The low word of wParam holds the new horizontal DPI.
+                int newDpi = (int)(m.WParam.ToInt64() & 0xFFFF);
+                OnDPIChanged(newDpi, newDpi / 96f);
+            }
+        }
+
+        /// <summary>
+        /// Shows the form modally with per-monitor DPI awareness, so it gets OnDPIChanged on a
+        /// monitor with another scale. Without an owner the active window owns it.
+        /// </summary>
+        public DialogResult ShowDialogEx() {
+            return ShowDialogEx(null);
+        }
+        public DialogResult ShowDialogEx(IWin32Window owner) {
+            return ObroVik.NativeMethods.DialogExtensions.ShowPerMonitorAware(() => owner != null ? ShowDialog(owner) : ShowDialog());
+        }
+
         /// <summary>
         /// Stays false until restoreSettings finishes. This keeps the size and location events
         /// raised while the form is built or restored from overwriting the stored values.

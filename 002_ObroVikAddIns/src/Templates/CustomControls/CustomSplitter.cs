@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ObroVik.AddIns.Common.DPIImages;
+using static ObroVik.AddIns.Common.DPIImages;
 
 namespace ObroVik.AddIns.Templates.CustomControls
 {

@@ -948,4 +948,13 @@ namespace ObroVik.AddIns.Templates.CustomControls
 
         #endregion
     }
+
+    public enum CustomTabsStyle
+    {
+        Custom,
+        Default,
+        Bordered,
+        Red,
+        OutlookBlue
+    }
 }

@@ -142,7 +142,7 @@ namespace ObroVik.AddIns.Templates.CustomControls {
             } catch (Exception ex) {
             } finally {
                 if (explorer != null) {
-                    Marshal.ReleaseComObject(explorer);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(explorer);
                 }
                 explorer = null;
             }
@@ -177,7 +177,7 @@ namespace ObroVik.AddIns.Templates.CustomControls {
             } catch (Exception ex) {
             } finally {
                 if (explorer != null) {
-                    Marshal.ReleaseComObject(explorer);
+                    ObroVik.AddIns.Common.adxUtils.ReleaseComObject(explorer);
                 }
                 explorer = null;
             }

@@ -24,14 +24,15 @@ namespace ObroVik.AddIns.AutoBCC.Classes
         rsExceptTO = 0x00400,
         rsExceptCC = 0x00800,
         rsFrom = 0x01000,
-        rsExceptFrom = 0x02000
+        rsExceptFrom = 0x02000,
+        rsAllExceptMatched = 0x04000
     }
 
     /// <summary>
     /// Each Except value is its If value plus 6, in the same order: IfTo is 3 and ExceptTo is 9.
     /// </summary>
     [System.Runtime.InteropServices.ComVisible(false)]
-    internal enum RuleConditionType
+    public enum RuleConditionType
     {
         IfSubject = 0,
         IfAttachmentName = 1,

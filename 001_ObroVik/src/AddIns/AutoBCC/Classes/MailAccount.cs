@@ -42,6 +42,24 @@ namespace ObroVik.AddIns.AutoBCC.Classes
             Valid = Source.Valid;
         }
 
+        /// <summary>
+        /// Numbers and addresses compare ignoring case, names exactly.
+        /// </summary>
+        public bool Match(MailAccount account, AccountMatchKind kind)
+        {
+            bool number = string.Equals(AccountNumber, account.AccountNumber, StringComparison.InvariantCultureIgnoreCase);
+            bool address = string.Equals(EMailAddress, account.EMailAddress, StringComparison.InvariantCultureIgnoreCase);
+            bool name = AccountName == account.AccountName;
+            switch (kind)
+            {
+                case AccountMatchKind.NumberAndAddress: return number && address;
+                case AccountMatchKind.NumberAndName: return number && name;
+                case AccountMatchKind.NameAndAddress: return name && address;
+                case AccountMatchKind.Address: return address;
+                default: return false;
+            }
+        }
+
         public override string ToString()
         {
             return AccountNameLong;
@@ -106,7 +124,7 @@ namespace ObroVik.AddIns.AutoBCC.Classes
         /// <summary>
         /// Indicates that mail account description is valid
         /// </summary>
-        public bool Valid { get; private set; }
+        public bool Valid { get; set; }
 
         /// <summary>
         /// Exchange mailbox name

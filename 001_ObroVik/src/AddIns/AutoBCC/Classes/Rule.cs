@@ -108,9 +108,9 @@ namespace ObroVik.AddIns.AutoBCC.Classes
                         finally
                         {
                             if (a != null)
-                                Marshal.ReleaseComObject(a); a = null;
+                                ObroVik.AddIns.Common.adxUtils.ReleaseComObject(a); a = null;
                             if (recipient != null)
-                                Marshal.ReleaseComObject(recipient); recipient = null;
+                                ObroVik.AddIns.Common.adxUtils.ReleaseComObject(recipient); recipient = null;
 
                             // Covers unresolved recipients and those whose lookup threw after
                             // being added.
@@ -128,10 +128,10 @@ namespace ObroVik.AddIns.AutoBCC.Classes
                 {
                     // Every COM object obtained here is released even when an exception occurred.
                     if (mi != null)
-                        Marshal.ReleaseComObject(mi);
+                        ObroVik.AddIns.Common.adxUtils.ReleaseComObject(mi);
                     mi = null;
                     if (adxRecipients != null)
-                        Marshal.ReleaseComObject(adxRecipients);
+                        ObroVik.AddIns.Common.adxUtils.ReleaseComObject(adxRecipients);
                     adxRecipients = null;
                 }
 

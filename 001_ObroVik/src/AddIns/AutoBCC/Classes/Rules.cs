@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using ADXAutoBCCLoaderOUTLIB;
 using System.Runtime.InteropServices;
 using System.Globalization;
+using ObroVik.AddIns.Common.OL;
 
 namespace ObroVik.AddIns.AutoBCC.Classes
 {

@@ -306,7 +306,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms
       return bReturnValue;
     }
 
-    private ObroVik.AddIns.AutoBCC.Classes.ObdelixOutlookAccounts               outlookAccounts;
+    private ObroVik.AddIns.AutoBCC.Classes.AdxOutlookAccounts               outlookAccounts;
     private readonly System.Collections.Generic.List<ObroVik.AddIns.AutoBCC.Classes.MailAccount> inOutAccounts;
 
     public DevExpress.XtraTreeList.TreeList treeViewAcc;
@@ -343,7 +343,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms
         this.AcceptButton = dialogTemplate.buttonOK;
         this.CancelButton = dialogTemplate.buttonCancel;
 
-        outlookAccounts = new Classes.ObdelixOutlookAccounts();
+        outlookAccounts = new Classes.AdxOutlookAccounts();
         outlookAccounts.Load();
 
         fillAccountsListBox();

@@ -113,6 +113,12 @@ namespace ObroVik.AddIns.AutoBCC.Localization {
             }
         }
         
+        internal static string adxIxnenexRibbonTab {
+            get {
+                return ResourceManager.GetString("adxIxnenexRibbonTab", resourceCulture);
+            }
+        }
+        
         internal static string allLabel {
             get {
                 return ResourceManager.GetString("allLabel", resourceCulture);

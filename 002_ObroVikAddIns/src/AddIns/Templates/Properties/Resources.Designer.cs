@@ -43,5 +43,77 @@ namespace AddIns.Templates.Properties
                 resourceCulture = value;
             }
         }
+
+        public static System.Drawing.Bitmap bg_footer_2
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("bg_footer_2", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap bg_footer_black
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("bg_footer_black", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap bg_footer_gray
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("bg_footer_gray", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap bg_header_2
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("bg_header_2", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap bg_header_black
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("bg_header_black", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap bg_header_gray
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("bg_header_gray", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap logotype
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("logotype", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        public static System.Drawing.Bitmap m_logo_ico
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("m_logo_ico", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
