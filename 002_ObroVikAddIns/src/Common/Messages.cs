@@ -297,5 +297,33 @@ namespace ObroVik.AddIns.Common
         {
             return show(null, text, caption, buttons, MessageBoxIcon.Question, checkCaption, ref checkValue, false);
         }
+
+        /// <summary>
+        /// The icon-first overloads keep the product's icon in ProductIcon, then show the box as
+        /// the overload without it does.
+        /// </summary>
+        public static DialogResult ShowWarning(System.Drawing.Icon icon, string text, string caption)
+        {
+            ProductIcon = icon;
+            return ShowWarning(text, caption);
+        }
+
+        public static DialogResult ShowWarning(IWin32Window owner, System.Drawing.Icon icon, string text, string caption)
+        {
+            ProductIcon = icon;
+            return ShowWarning(owner, text, caption);
+        }
+
+        public static DialogResult ShowInformation(System.Drawing.Icon icon, string text, string caption)
+        {
+            ProductIcon = icon;
+            return ShowInformation(text, caption);
+        }
+
+        public static DialogResult ShowQuestion(System.Drawing.Icon icon, string text, string caption, MessageBoxButtons buttons)
+        {
+            ProductIcon = icon;
+            return ShowQuestion(text, caption, buttons);
+        }
     }
 }

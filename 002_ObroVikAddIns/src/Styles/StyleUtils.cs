@@ -20,7 +20,6 @@ namespace ObroVik.AddIns.Styles
     {
         public static Color FontColor = Color.FromArgb(38, 38, 38);
         public static Color SeparatorColor = Color.FromArgb(0xdd, 0xdd, 0xdd);
-        public static Color BorderColor = Color.FromArgb(173, 173, 173);
         public static Color BadgeTextColor = Color.White;
 
         /// <summary>

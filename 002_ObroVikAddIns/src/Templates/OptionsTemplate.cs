@@ -7,9 +7,9 @@ using ObroVik.AddIns.Common.OL;
 using ObroVik.AddIns.Templates.CustomControls;
 
 namespace ObroVik.AddIns.Templates {
-  public class OptionsTemplate : UserControl {
+  public class OptionsTemplate : DevExpress.XtraEditors.XtraUserControl {
     private System.ComponentModel.IContainer components = null;
-    public System.Windows.Forms.Panel innerPanel;
+    public DevExpress.XtraEditors.PanelControl innerPanel;
     public ObroVik.AddIns.Templates.CustomControls.CustomButton btnCancel;
     public ObroVik.AddIns.Templates.CustomControls.CustomButton btnOk;
     public System.Windows.Forms.Panel panelControl;
@@ -39,7 +39,7 @@ namespace ObroVik.AddIns.Templates {
     /// the contents of this method with the code editor.
     /// </summary>
     private void InitializeComponent() {
-      this.innerPanel = new System.Windows.Forms.Panel();
+      this.innerPanel = new DevExpress.XtraEditors.PanelControl();
       this.panelControl = new System.Windows.Forms.Panel();
       this.buttonSettings = new ObroVik.AddIns.Templates.CustomControls.CustomButton();
       this.buttonActivate = new ObroVik.AddIns.Templates.CustomControls.CustomButton();
@@ -94,7 +94,7 @@ namespace ObroVik.AddIns.Templates {
       this.buttonSettings.DrawDisabledImage = true;
       this.buttonSettings.HighlightedBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(230)))), ((int)(((byte)(247)))));
       this.buttonSettings.HighlitedBordersColor = System.Drawing.Color.Transparent;
-      this.buttonSettings.Image = global::ImagesOutlook.btn_options_96;
+      this.buttonSettings.Image = ImagesOutlook.btn_options_96;
       this.buttonSettings.ImageAlignment = ObroVik.AddIns.Templates.CustomControls.CustomButtonImageAlignment.Left;
       this.buttonSettings.Location = new System.Drawing.Point(234, 15);
       this.buttonSettings.MinimumSize = new System.Drawing.Size(24, 24);
@@ -119,7 +119,7 @@ namespace ObroVik.AddIns.Templates {
       this.buttonActivate.DrawDisabledImage = true;
       this.buttonActivate.HighlightedBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(230)))), ((int)(((byte)(247)))));
       this.buttonActivate.HighlitedBordersColor = System.Drawing.Color.Transparent;
-      this.buttonActivate.Image = global::ImagesOutlook.btn_key_gray_96;
+      this.buttonActivate.Image = ImagesOutlook.btn_key_gray_96;
       this.buttonActivate.ImageAlignment = ObroVik.AddIns.Templates.CustomControls.CustomButtonImageAlignment.Left;
       this.buttonActivate.Location = new System.Drawing.Point(205, 15);
       this.buttonActivate.MinimumSize = new System.Drawing.Size(24, 24);
@@ -144,7 +144,7 @@ namespace ObroVik.AddIns.Templates {
       this.buttonSupport.DrawDisabledImage = true;
       this.buttonSupport.HighlightedBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(230)))), ((int)(((byte)(247)))));
       this.buttonSupport.HighlitedBordersColor = System.Drawing.Color.Transparent;
-      this.buttonSupport.Image = global::ImagesOutlook.btn_mail_96;
+      this.buttonSupport.Image = ImagesOutlook.btn_mail_96;
       this.buttonSupport.ImageAlignment = ObroVik.AddIns.Templates.CustomControls.CustomButtonImageAlignment.Left;
       this.buttonSupport.Location = new System.Drawing.Point(175, 15);
       this.buttonSupport.MinimumSize = new System.Drawing.Size(24, 24);
@@ -169,7 +169,7 @@ namespace ObroVik.AddIns.Templates {
       this.buttonHelp.DrawDisabledImage = true;
       this.buttonHelp.HighlightedBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(230)))), ((int)(((byte)(247)))));
       this.buttonHelp.HighlitedBordersColor = System.Drawing.Color.Transparent;
-      this.buttonHelp.Image = global::ImagesOutlook.btn_help_96;
+      this.buttonHelp.Image = ImagesOutlook.btn_help_96;
       this.buttonHelp.ImageAlignment = ObroVik.AddIns.Templates.CustomControls.CustomButtonImageAlignment.Left;
       this.buttonHelp.Location = new System.Drawing.Point(145, 15);
       this.buttonHelp.MinimumSize = new System.Drawing.Size(24, 24);
@@ -194,7 +194,7 @@ namespace ObroVik.AddIns.Templates {
       this.buttonAbout.DrawDisabledImage = true;
       this.buttonAbout.HighlightedBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(230)))), ((int)(((byte)(247)))));
       this.buttonAbout.HighlitedBordersColor = System.Drawing.Color.Transparent;
-      this.buttonAbout.Image = global::ImagesOutlook.btn_info_96;
+      this.buttonAbout.Image = ImagesOutlook.btn_info_96;
       this.buttonAbout.ImageAlignment = ObroVik.AddIns.Templates.CustomControls.CustomButtonImageAlignment.Left;
       this.buttonAbout.Location = new System.Drawing.Point(115, 15);
       this.buttonAbout.MinimumSize = new System.Drawing.Size(24, 24);
@@ -220,7 +220,7 @@ namespace ObroVik.AddIns.Templates {
       this.buttonLogo.DrawDisabledImage = true;
       this.buttonLogo.HighlightedBackColor = System.Drawing.Color.Transparent;
       this.buttonLogo.HighlitedBordersColor = System.Drawing.Color.Transparent;
-      this.buttonLogo.Image = global::ImagesOutlook.logo_96;
+      this.buttonLogo.Image = ImagesOutlook.logo_96;
       this.buttonLogo.ImageAlignment = ObroVik.AddIns.Templates.CustomControls.CustomButtonImageAlignment.Left;
       this.buttonLogo.Location = new System.Drawing.Point(18, 15);
       this.buttonLogo.MinimumSize = new System.Drawing.Size(24, 24);
@@ -336,7 +336,7 @@ namespace ObroVik.AddIns.Templates {
         #region public properties
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public Panel InnerPanel {
+        public DevExpress.XtraEditors.PanelControl InnerPanel {
             get {
                 return this.innerPanel;
             }

@@ -31,15 +31,15 @@ namespace ObroVik.AddIns.AutoBCC
             // 
             // dialogTemplate
             // 
-            this.dialogTemplate.ButtomPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
-            this.dialogTemplate.ButtomPanel.BackColor = System.Drawing.Color.Transparent;
-            this.dialogTemplate.ButtomPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dialogTemplate.ButtomPanel.Location = new System.Drawing.Point(0, 0);
-            this.dialogTemplate.ButtomPanel.MinimumSize = new System.Drawing.Size(10, 0);
-            this.dialogTemplate.ButtomPanel.Name = "BPanel";
-            this.dialogTemplate.ButtomPanel.Size = new System.Drawing.Size(291, 32);
-            this.dialogTemplate.ButtomPanel.TabIndex = 6;
-            this.dialogTemplate.ButtomPanel.TabStop = true;
+            this.dialogTemplate.BottomPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.dialogTemplate.BottomPanel.BackColor = System.Drawing.Color.Transparent;
+            this.dialogTemplate.BottomPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dialogTemplate.BottomPanel.Location = new System.Drawing.Point(0, 0);
+            this.dialogTemplate.BottomPanel.MinimumSize = new System.Drawing.Size(10, 0);
+            this.dialogTemplate.BottomPanel.Name = "BPanel";
+            this.dialogTemplate.BottomPanel.Size = new System.Drawing.Size(291, 32);
+            this.dialogTemplate.BottomPanel.TabIndex = 6;
+            this.dialogTemplate.BottomPanel.TabStop = true;
             this.dialogTemplate.Dock = System.Windows.Forms.DockStyle.Fill;
             // 
             // dialogTemplate.InnerPanel

@@ -18,6 +18,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
 	
 	using ObroVik.AddIns.AutoBCC.Classes;
 	using ObroVik.AddIns.Common;
+	using ObroVik.AddIns.Common.OL;
 	using ObroVik.MSO;
     using ObroVik.AddIns.Templates;
 	#endregion
@@ -37,7 +38,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
 
         private System.Windows.Forms.ImageList imageList1;
         private DevExpress.XtraEditors.PanelControl Panel;
-        private DialogTemplate dialogTemplate;
+        private OptionsTemplate dialogTemplate;
         private ImageList imageList2;
         private DevExpress.XtraEditors.LabelControl labelControl1;
         private DevExpress.XtraEditors.PanelControl TopPanel;
@@ -72,7 +73,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
         private readonly Rules InOutRules;
         #endregion
 
-        private DialogTemplate.ClickEventHandler okClickHandler;
+        private OptionsTemplate.ClickEventHandler okClickHandler;
 
         protected override void Dispose(bool disposing)
         {
@@ -90,7 +91,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
             this.Panel = new DevExpress.XtraEditors.PanelControl();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.imageList2 = new System.Windows.Forms.ImageList(this.components);
-            this.dialogTemplate = new ObroVik.AddIns.Templates.DialogTemplate();
+            this.dialogTemplate = new ObroVik.AddIns.Templates.OptionsTemplate();
             this.lblLogFile = new System.Windows.Forms.LinkLabel();
             this.RuleDescriptionPanel = new DevExpress.XtraEditors.PanelControl();
             this.RuleDescriptionScroll = new DevExpress.XtraEditors.XtraScrollableControl();
@@ -182,16 +183,16 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
             this.dialogTemplate.Margin = new System.Windows.Forms.Padding(4);
             this.dialogTemplate.MinimumSize = new System.Drawing.Size(280, 250);
             this.dialogTemplate.Name = "dialogTemplate";
-            this.dialogTemplate.ShowActivateButton = DevExpress.XtraBars.BarItemVisibility.Always;
-            this.dialogTemplate.ShowOptionsButton = DevExpress.XtraBars.BarItemVisibility.Never;
-            this.dialogTemplate.ShowSupportButton = DevExpress.XtraBars.BarItemVisibility.Always;
+            this.dialogTemplate.ShowActivateButton = true;
+            this.dialogTemplate.ShowOptionsButton = false;
+            this.dialogTemplate.ShowSupportButton = true;
             this.dialogTemplate.Size = new System.Drawing.Size(562, 445);
             this.dialogTemplate.TabIndex = 0;
             this.dialogTemplate.TextOkButton = "OK";
-            this.dialogTemplate.AdxSupportClick += new ObroVik.AddIns.Templates.DialogTemplate.ClickEventHandler(this.dialogTemplate_AdxSupportClick);
-            this.dialogTemplate.AdxActivateClick += new ObroVik.AddIns.Templates.DialogTemplate.ClickEventHandler(this.dialogTemplate_AdxActivateClick);
-            this.dialogTemplate.AdxAboutClick += new ObroVik.AddIns.Templates.DialogTemplate.ClickEventHandler(this.dialogTemplate_AdxAboutClick);
-            this.dialogTemplate.AdxHelpClick += new ObroVik.AddIns.Templates.DialogTemplate.ClickEventHandler(this.dialogTemplate_AdxHelpClick);
+            this.dialogTemplate.AdxSupportClick += new ObroVik.AddIns.Templates.OptionsTemplate.ClickEventHandler(this.dialogTemplate_AdxSupportClick);
+            this.dialogTemplate.AdxActivateClick += new ObroVik.AddIns.Templates.OptionsTemplate.ClickEventHandler(this.dialogTemplate_AdxActivateClick);
+            this.dialogTemplate.AdxAboutClick += new ObroVik.AddIns.Templates.OptionsTemplate.ClickEventHandler(this.dialogTemplate_AdxAboutClick);
+            this.dialogTemplate.AdxHelpClick += new ObroVik.AddIns.Templates.OptionsTemplate.ClickEventHandler(this.dialogTemplate_AdxHelpClick);
             // 
             // lblLogFile
             // 
@@ -527,7 +528,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
             }
             frmOptionPage frm = null;
             bool revalidate = false;
-            using (AdxThreadInfo threadInfo = new AdxThreadInfo())
+            using (AdxThreadInfo threadInfo = new AdxThreadInfo(Consts.GetThreadInfoProperties()))
             {
                 if (threadInfo.ActivatedVersion)
                 {
@@ -535,7 +536,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
                 }
                 else if (threadInfo.TrialDays < 1)
                 {
-                    if (threadInfo.ShowTrialForm((ADXAddinModule.CurrentInstance as AddinModule).adxOutlookVersionInfo) == DialogResult.OK)
+                    if (threadInfo.ShowTrialForm() == DialogResult.OK)
                     {
                         frm = new frmOptionPage(InOuRules, threadInfo);
                         revalidate = true;
@@ -554,7 +555,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
 
             if (revalidate)
             {
-                using (var thInfo = new AdxThreadInfo())
+                using (var thInfo = new AdxThreadInfo(Consts.GetThreadInfoProperties()))
                 {
                     frm.UpdateControlStates(thInfo);
                 }
@@ -572,6 +573,47 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
 		}
 		#endregion
 
+		/// <summary>
+		/// True when another rule of the dialog's list already has this rule's name.
+		/// </summary>
+		internal bool ContainsRuleName(Rule rule)
+		{
+			return FRules.Exists(item => item != rule && item.Caption == rule.Caption);
+		}
+
+		/// <summary>
+		/// Writes the dialog's rules to a chosen file.
+		/// </summary>
+		internal void DoExport()
+		{
+			SaveFileDialog dialog = new SaveFileDialog();
+			dialog.DefaultExt = "xml";
+			dialog.FileName = "auto-bcc-rules.xml";
+			dialog.Filter = "xml files|*.xml";
+			if (DialogResult.OK == dialog.ShowDialog(this))
+				FRules.SaveToXML(dialog.FileName);
+		}
+
+		/// <summary>
+		/// Adds the rules of a chosen file whose names the dialog's list does not hold yet.
+		/// </summary>
+		internal void DoImport()
+		{
+			OpenFileDialog dialog = new OpenFileDialog();
+			dialog.FileName = "auto-bcc-rules.xml";
+			dialog.Filter = "xml files|*.xml";
+			if (DialogResult.OK != dialog.ShowDialog(this))
+				return;
+			Rules imported = new Rules(FRules);
+			imported.LoadFromXML(dialog.FileName);
+			foreach (Rule rule in imported)
+			{
+				if (!FRules.ContainsRule(rule))
+					FRules.Add(rule);
+			}
+			LoadRulesData();
+		}
+
 		#region Private Methods
       
 
@@ -588,7 +630,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
             dialogTemplate.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.AcceptButton = dialogTemplate.btnOk;
             this.CancelButton = dialogTemplate.btnCancel;
-            this.okClickHandler = new DialogTemplate.ClickEventHandler(this.dialogTemplate_AdxOkClick);
+            this.okClickHandler = new OptionsTemplate.ClickEventHandler(this.dialogTemplate_AdxOkClick);
 			AdjustControls();
 			currentModule = ADXAddinModule.CurrentInstance as AddinModule;
 			addressBookInForm = new adxAddressBook();
@@ -603,7 +645,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
 
             cbEnabledLogging.Checked = Options.UserOptions.EnableLogging;
             lblLogFile.Enabled = this.cbEnabledLogging.Checked;
-            currentModule.WriteToLogFile(string.Format("{0} - AutoBCC Dialog loaded.", DateTime.Now.ToString("G")));
+            AddinManager.Logger.AddMessage(string.Format("{0} - AutoBCC Dialog loaded.", DateTime.Now.ToString("G")));
             this.UpdateControlStates(threadInfo);
 		}
         private void AdjustControls()
@@ -907,7 +949,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
             if (rule == null)
                 return;
 
-            int outlookVersion = currentModule.adxOutlookVersionInfo.VersionMajor;
+            int outlookVersion = (int)adxOutlookUtils.Application.appVersion;
             var recipients = new List<adxRecipient>();
             recipients.AddRange(rule.listRecipients(outlookVersion));
             bool ok;
@@ -922,8 +964,8 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
                         recipients.Add(selectedRecipient);
                 }
 
-                rule.AddressCC.Assign(recipients.FindAll((item) => item.RecipientType == AdxOlMailRecipientType.adxCC));
-                rule.AddressBCC.Assign(recipients.FindAll((item) => item.RecipientType == AdxOlMailRecipientType.adxBCC));
+                rule.AddressCC.Assign(recipients.FindAll((item) => item.RecipientType == OlMailRecipientType.olCC));
+                rule.AddressBCC.Assign(recipients.FindAll((item) => item.RecipientType == OlMailRecipientType.olBCC));
 
                 this.RefreshDataListViewRuleDetails(rule);
             }
@@ -954,7 +996,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
             else if (prop.DataValues is List<MailAccount>)
             {
                 MailAccounts da = prop.DataValues as MailAccounts;
-                ResEdit = SelectAccountsDialog.Execute(da);
+                ResEdit = selectAccountsDialog.Execute(da);
             }
             if (ResEdit)
             {
@@ -999,7 +1041,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
             if (ruleNode == null)
                 return;
             var rule = ruleNode.Tag as Rule;
-            if (frmRuleProperty.Execute(rule) && ruleNode != null)
+            if (frmRuleProperty.Execute(rule, this) && ruleNode != null)
             {
                 ruleNode.SetValue(0, rule.Caption);
                 ruleNode.Tag = rule;
@@ -1012,7 +1054,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
         {
             var rule = new Rule();
             rule.Caption = "New rule";
-            if (frmRuleProperty.Execute(rule))
+            if (frmRuleProperty.Execute(rule, this))
             {
                 FRules.Add(rule);
                 TreeListNode node = treeViewRul.AppendNode(null, null);
@@ -1176,12 +1218,12 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
 
         private void ActivateProduct()
         {
-            using (var threadInfo = new AdxThreadInfo())
+            using (var threadInfo = new AdxThreadInfo(Consts.GetThreadInfoProperties()))
             {
-                threadInfo.AppObject.Method2("Auto BCC/CC for Microsoft Outlook", string.Empty, "Outlook");
+                threadInfo.Method2("Auto BCC/CC for Microsoft Outlook", string.Empty, "Outlook");
             }
 
-            using (var threadInfo = new AdxThreadInfo())
+            using (var threadInfo = new AdxThreadInfo(Consts.GetThreadInfoProperties()))
             {
                 UpdateControlStates(threadInfo);
             }
@@ -1199,16 +1241,16 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
 
         private void dialogTemplate_AdxAboutClick(object sender, EventArgs e)
         {
-            using (var threadInfo = new AdxThreadInfo())
+            using (var threadInfo = new AdxThreadInfo(Consts.GetThreadInfoProperties()))
             {
-                DialogResult dr = threadInfo.ShowAboutForm(false, currentModule.adxOutlookVersionInfo);
+                DialogResult dr = threadInfo.ShowAboutForm(false);
                 if (dr == DialogResult.Ignore)
                 {
                     Form.ActiveForm.DialogResult = DialogResult.Cancel;
                     return;
                 }
             }
-            using (var threadInfo = new AdxThreadInfo())
+            using (var threadInfo = new AdxThreadInfo(Consts.GetThreadInfoProperties()))
             {
                 UpdateControlStates(threadInfo);
             }
@@ -1217,9 +1259,9 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
         private void dialogTemplate_AdxSupportClick(object sender, EventArgs e)
         {
             Form.ActiveForm.DialogResult = System.Windows.Forms.DialogResult.Ignore;
-            using (var threadInfo = new AdxThreadInfo())
+            using (var threadInfo = new AdxThreadInfo(Consts.GetThreadInfoProperties()))
             {
-                Process.Start(threadInfo.GenerateSupportMail(currentModule.adxOutlookVersionInfo));
+                Process.Start(threadInfo.GenerateSupportMail());
             }
         }
 
@@ -1241,7 +1283,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
                 this.barButtonNewRule.Enabled = true;
                 RefreshButtonsState(GetSelectedRuleNode());
                 dialogTemplate.btnOk.Enabled = true;
-                dialogTemplate.ShowActivateButton = DevExpress.XtraBars.BarItemVisibility.Never;
+                dialogTemplate.ShowActivateButton = false;
                 
                 ConnectButtonHandlers();
             }
@@ -1270,7 +1312,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
                     dialogTemplate.btnOk.Enabled = false;
                     DisconnectButtonHandlers();
                 }
-                dialogTemplate.ShowActivateButton = DevExpress.XtraBars.BarItemVisibility.Always;
+                dialogTemplate.ShowActivateButton = true;
             }
         }
         private void DisconnectButtonHandlers()

@@ -405,14 +405,14 @@ namespace ObroVik.AddIns.AutoBCC.Forms
 			this.labelAddText.Text = Localization.ui.lblAddTextRule;
 
 			this.Text = Localization.ui.RuleSettingsFormCaption;
-			this.dialogTemplate.buttonOK.Text = Localization.ui.ButtonOK_Text;
+			this.dialogTemplate.ButtonOK.Text = Localization.ui.ButtonOK_Text;
 			// OK must not close the form by itself. on_OkClick sets DialogResult to OK only after
 			// every check passes.
-			this.dialogTemplate.buttonOK.DialogResult = DialogResult.None;
-			this.dialogTemplate.buttonCancel.Text = Localization.ui.ButtonCancel_Text;
-			this.dialogTemplate.buttonCancel.DialogResult = DialogResult.Cancel;
-			this.AcceptButton = this.dialogTemplate.buttonOK;
-			this.CancelButton = this.dialogTemplate.buttonCancel;
+			this.dialogTemplate.ButtonOK.DialogResult = DialogResult.None;
+			this.dialogTemplate.ButtonCancel.Text = Localization.ui.ButtonCancel_Text;
+			this.dialogTemplate.ButtonCancel.DialogResult = DialogResult.Cancel;
+			this.AcceptButton = this.dialogTemplate.ButtonOK;
+			this.CancelButton = this.dialogTemplate.ButtonCancel;
 
 			this.customTabs.Tabs[ 0 ].Title = Localization.ui.tabIncludeConditions;
 			this.customTabs.Tabs[ 1 ].Title = Localization.ui.tabExceptConditions;

@@ -44,8 +44,8 @@ namespace ObroVik.AddIns.AutoBCC.Forms
             // afterwards.
             radioShowInformation.Enabled = Options.UserOptions.ShowNotification;
             radioShowConfirmation.Enabled = Options.UserOptions.ShowNotification;
-            CancelButton = optionsTemplate.buttonCancel;
-            ActiveControl = optionsTemplate.buttonOK;
+            CancelButton = optionsTemplate.ButtonCancel;
+            ActiveControl = optionsTemplate.ButtonOK;
         }
 
         protected override void OnDPIChanged(int dpi, float dpiFactor)

@@ -85,8 +85,8 @@ namespace ObroVik.AddIns.AutoBCC.Forms
       this.dialogTemplate.Size = new System.Drawing.Size(422, 208);
       this.dialogTemplate.TabIndex = 0;
       this.dialogTemplate.TextOkButton = "Ok";
-      this.dialogTemplate.ObdelixOkClick += new ObroVik.AddIns.Templates.OptionsTemplate.ClickEventHandler(this.on_OkClick);
-      this.dialogTemplate.ObdelixHelpClick += new ObroVik.AddIns.Templates.OptionsTemplate.ClickEventHandler(this.on_HelpClick);
+      this.dialogTemplate.AdxOkClick += new ObroVik.AddIns.Templates.OptionsTemplate.ClickEventHandler(this.on_OkClick);
+      this.dialogTemplate.AdxHelpClick += new ObroVik.AddIns.Templates.OptionsTemplate.ClickEventHandler(this.on_HelpClick);
       // 
       // treeViewAcc
       // 
@@ -338,10 +338,10 @@ namespace ObroVik.AddIns.AutoBCC.Forms
 
         this.MinimumSize = this.Size;
 
-        this.dialogTemplate.buttonOK.DialogResult      = System.Windows.Forms.DialogResult.None;
-        this.dialogTemplate.buttonCancel.DialogResult  = System.Windows.Forms.DialogResult.Cancel;
-        this.AcceptButton = dialogTemplate.buttonOK;
-        this.CancelButton = dialogTemplate.buttonCancel;
+        this.dialogTemplate.ButtonOK.DialogResult      = System.Windows.Forms.DialogResult.None;
+        this.dialogTemplate.ButtonCancel.DialogResult  = System.Windows.Forms.DialogResult.Cancel;
+        this.AcceptButton = dialogTemplate.ButtonOK;
+        this.CancelButton = dialogTemplate.ButtonCancel;
 
         outlookAccounts = new Classes.AdxOutlookAccounts();
         outlookAccounts.Load();
@@ -393,13 +393,13 @@ namespace ObroVik.AddIns.AutoBCC.Forms
     {
       this.labelName.Text                            = Localization.ui.lblSelectAccountCaptionText;
       this.labelType.Text                            = Localization.ui.lblProfileName;
-      this.dialogTemplate.buttonOK.Text              = Localization.ui.ButtonOK_Text;
-      this.dialogTemplate.buttonOK.DialogResult      = System.Windows.Forms.DialogResult.OK;
-      this.dialogTemplate.buttonCancel.Text          = Localization.ui.ButtonCancel_Text;
-      this.dialogTemplate.buttonCancel.DialogResult  = System.Windows.Forms.DialogResult.Cancel;
+      this.dialogTemplate.ButtonOK.Text              = Localization.ui.ButtonOK_Text;
+      this.dialogTemplate.ButtonOK.DialogResult      = System.Windows.Forms.DialogResult.OK;
+      this.dialogTemplate.ButtonCancel.Text          = Localization.ui.ButtonCancel_Text;
+      this.dialogTemplate.ButtonCancel.DialogResult  = System.Windows.Forms.DialogResult.Cancel;
       this.Text                                      = Localization.ui.SelectAccountsFormCaption;
-      this.AcceptButton = dialogTemplate.buttonOK;
-      this.CancelButton = dialogTemplate.buttonCancel;
+      this.AcceptButton = dialogTemplate.ButtonOK;
+      this.CancelButton = dialogTemplate.ButtonCancel;
     }
 
     private void fillAccountsListBox()
