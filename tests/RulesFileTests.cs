@@ -34,5 +34,16 @@ namespace AutoBCC.Tests
             Assert.Equal(new[] { "*.zip" }, loaded[0].ExceptAttachment);
             Assert.Equal(rule.State, loaded[0].State);
         }
+    
+        [Fact]
+        public void AFileWithAnotherRootGivesNoRules()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<OtherProduct><MailRules><MailRule><Name>x</Name></MailRule></MailRules></OtherProduct>");
+            var rules = new Rules(new AdxOutlookAccounts("Default"));
+            rules.Add(new Rule { Caption = "Before" });
+            rules.LoadFromXML(file);
+            Assert.Empty(rules);
+        }
     }
 }
