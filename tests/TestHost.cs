@@ -17,12 +17,12 @@ namespace AutoBCC.Tests
     /// </summary>
     internal static class TestHost
     {
-        public static OutlookApplication LoadProfile(string version = "16.0.0.0")
+        public static OutlookApplication LoadProfile(string version = "16.0.0.0", string homeAddress = "me@home.example")
         {
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "<Profile name=\"Test\" version=\"" + version + "\">" +
                 "<Account name=\"Work\" number=\"00000002\" address=\"me@work.example\" miniUid=\"1A2B3C4D\" default=\"true\"/>" +
-                "<Account name=\"Home\" number=\"00000003\" address=\"me@home.example\" miniUid=\"0000002A\"/>" +
+                "<Account name=\"Home\" number=\"00000003\" address=\"" + homeAddress + "\" miniUid=\"0000002A\"/>" +
                 "<Contact name=\"Ann Lee\" address=\"ann@corp.example\"/>" +
                 "<Contact name=\"Bob Stone\" address=\"bob@corp.example\"/>" +
                 "</Profile>");
