@@ -97,21 +97,6 @@ namespace AutoBCC.Tests
             return rule.Validate(new MailItemInfo(AddinManager.Getinstance().OutlookAccounts, mail));
         }
 
-        /// <summary>Clicks a button of the first form of type T that opens next.</summary>
-        private static void Answer<T>(string button) where T : Form
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                var form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault();
-                if (form == null || !form.Visible)
-                    return;
-                timer.Stop();
-                ((Button)typeof(T).GetField(button, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void RulesAddCcAndBccToTheMail()
         {
@@ -134,7 +119,7 @@ namespace AutoBCC.Tests
             Connect(CopyRule("Boss", "ann@corp.example", "bob@corp.example"));
             var mail = Mail("client@other.example");
 
-            Answer<frmAutoBccResult>(button);
+            TestHost.Answer<frmAutoBccResult>(button);
             Assert.Equal(cancelled, Send(mail).Cancel);
             Assert.Equal(recipients, mail.Recipients.Count);
         }
@@ -245,7 +230,7 @@ namespace AutoBCC.Tests
             Connect(CopyRule("Broken", "nobody at all", null));
             var mail = Mail("client@other.example");
 
-            Answer<ObroVik.AddIns.Forms.adxMessageBoxForm>("buttonYes");
+            TestHost.Answer<ObroVik.AddIns.Forms.adxMessageBoxForm>("buttonYes");
             Assert.True(Send(mail).Cancel);
             Assert.Equal(1, mail.Recipients.Count);
         }

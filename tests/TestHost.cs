@@ -54,6 +54,24 @@ namespace AutoBCC.Tests
             return (T)(property != null ? property.GetValue(target) : target.GetType().GetField(name, flags).GetValue(target));
         }
 
+        /// <summary>
+        /// Clicks the named button field of the next form of type T that shows, as a user would
+        /// answer a modal dialog.
+        /// </summary>
+        public static void Answer<T>(string button) where T : System.Windows.Forms.Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                Get<System.Windows.Forms.Button>(form, button).PerformClick();
+            };
+            timer.Start();
+        }
+
         public static string LogFolder
         {
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Add-in Express\\Auto BCC for Microsoft Outlook", "Logs"); }
