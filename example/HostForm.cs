@@ -21,16 +21,16 @@ namespace ObroVik.AddIns.AutoBCC.Example
         private readonly TextBox bccBox = new TextBox();
         private readonly TextBox subjectBox = new TextBox();
         private readonly TextBox attachmentsBox = new TextBox();
-        private readonly TextBox logBox = new TextBox();
+        private readonly ListBox sentList = new ListBox();
 
         public HostForm(OutlookApplication app, AddinModule module)
         {
             this.app = app;
             this.module = module;
             Text = string.Format("Outlook {0} - profile {1} - {2}", app.Version, app.Session.CurrentProfileName, module.AddinName);
-            Size = new Size(960, 640);
+            Size = new Size(1020, 640);
 
-            GroupBox hostBox = new GroupBox { Text = app.MajorVersion >= 14 ? "Ribbon" : "Explorer menu", Dock = DockStyle.Left, Width = 380 };
+            GroupBox hostBox = new GroupBox { Text = app.MajorVersion >= 14 ? "Ribbon" : "Explorer menu", Dock = DockStyle.Left, Width = 440 };
             controlsPanel.Dock = DockStyle.Fill;
             controlsPanel.FlowDirection = FlowDirection.TopDown;
             controlsPanel.WrapContents = false;
@@ -63,11 +63,9 @@ namespace ObroVik.AddIns.AutoBCC.Example
             composeBox.Controls.Add(table);
 
             GroupBox sentBox = new GroupBox { Text = "Sent items", Dock = DockStyle.Fill };
-            logBox.Multiline = true;
-            logBox.ReadOnly = true;
-            logBox.ScrollBars = ScrollBars.Vertical;
-            logBox.Dock = DockStyle.Fill;
-            sentBox.Controls.Add(logBox);
+            sentList.Dock = DockStyle.Fill;
+            sentList.IntegralHeight = false;
+            sentBox.Controls.Add(sentList);
 
             Controls.Add(sentBox);
             Controls.Add(composeBox);
@@ -100,7 +98,7 @@ namespace ObroVik.AddIns.AutoBCC.Example
                 caption = ((ADXCommandBar)control).CommandBarName;
             string text = string.Format("{0} \"{1}\" ({2}, {3})", control.GetType().Name, caption,
                 control.Visible ? "visible" : "hidden", control.Enabled ? "enabled" : "disabled");
-            Padding margin = new Padding(4 + depth * 24, 4, 4, 4);
+            Padding margin = new Padding(4 + depth * 16, 4, 4, 4);
 
             if (control is ADXRibbonButton || control is ADXCommandBarButton)
             {
@@ -171,7 +169,7 @@ namespace ObroVik.AddIns.AutoBCC.Example
 
         private void log(string line)
         {
-            logBox.AppendText(line + Environment.NewLine);
+            sentList.Items.Add(line);
         }
     }
 }
