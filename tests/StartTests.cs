@@ -71,8 +71,10 @@ namespace AutoBCC.Tests
             }
             finally
             {
-                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(key, false);
+                using (var options = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key))
+                    options.SetValue("LockInOutlook", 0, Microsoft.Win32.RegistryValueKind.DWord);
                 Options.AdminOptions.Load();
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(key, false);
             }
 
             var oldHost = TestHost.Connect(TestHost.LoadProfile("12.0.0.0"));

@@ -67,7 +67,7 @@ namespace AutoBCC.Tests
                 if (form == null)
                     return;
                 timer.Stop();
-                Get<System.Windows.Forms.Button>(form, button).PerformClick();
+                Get<System.Windows.Forms.IButtonControl>(form, button).PerformClick();
             };
             timer.Start();
         }

@@ -20,6 +20,7 @@ namespace Microsoft.Office.Interop.Outlook.StandIn
         private readonly OutlookRecipients recipients;
         private readonly OutlookAttachments attachments = new OutlookAttachments();
         private readonly OutlookUserProperties userProperties = new OutlookUserProperties();
+        private OutlookInspector inspector;
 
         internal OutlookMailItem(OutlookApplication application, OutlookNameSpace session)
         {
@@ -82,11 +83,11 @@ namespace Microsoft.Office.Interop.Outlook.StandIn
         }
 
         /// <summary>
-        /// No inspector window exists here.
+        /// The item's one inspector, made on first use.
         /// </summary>
         public Inspector GetInspector
         {
-            get { return null; }
+            get { return inspector ?? (inspector = new OutlookInspector(this)); }
         }
 
         public object MAPIOBJECT
@@ -100,8 +101,13 @@ namespace Microsoft.Office.Interop.Outlook.StandIn
                 EntryID = Guid.NewGuid().ToString("N").ToUpperInvariant();
         }
 
+        /// <summary>
+        /// Shows the item in its inspector; the application lists it in DisplayedItems.
+        /// </summary>
         public void Display(object Modal = null)
         {
+            if (!Displayed)
+                application.DisplayedItems.Add(this);
             Displayed = true;
         }
 

@@ -32,6 +32,11 @@ namespace Microsoft.Office.Interop.Outlook.StandIn
         /// </summary>
         public readonly List<OutlookMailItem> SentItems = new List<OutlookMailItem>();
 
+        /// <summary>
+        /// Every mail shown in its own window by Display, in showing order.
+        /// </summary>
+        public readonly List<OutlookMailItem> DisplayedItems = new List<OutlookMailItem>();
+
         private readonly OutlookNameSpace session;
         private readonly OutlookLanguageSettings languageSettings;
         private ApplicationEvents_11_QuitEventHandler quit;

@@ -677,21 +677,20 @@ namespace ObroVik.AddIns.Templates {
         public event ClickEventHandler AdxActivateClick = delegate { };
 
         private void onOkClicked(object sender, EventArgs e) {
-            // A Target check counts handlers only when the last one has a target. A handler from a
-            // static method, like the empty default one, has no Target.
-            if (this.AdxOkClick.Target != null) {
+            // Raised only when a handler besides the empty default one is attached.
+            if (this.AdxOkClick.GetInvocationList().Length > 1) {
                 this.AdxOkClick(sender, e);
             }
         }
 
         private void onCancelClicked(object sender, EventArgs e) {
-            if (this.AdxCancelClick.Target != null) {
+            if (this.AdxCancelClick.GetInvocationList().Length > 1) {
                 this.AdxCancelClick(sender, e);
             }
         }
 
         private void onSettingsClicked(object sender, EventArgs e) {
-            if (this.AdxOptionsClick.Target != null)
+            if (this.AdxOptionsClick.GetInvocationList().Length > 1)
                 this.AdxOptionsClick(sender, e);
         }
 
@@ -725,7 +724,7 @@ namespace ObroVik.AddIns.Templates {
         private void onSupportClicked(object sender, EventArgs e) {
             // If no handler is attached, the support button falls back to opening the support mail
             // itself.
-            if (this.AdxSupportClick.Target != null) {
+            if (this.AdxSupportClick.GetInvocationList().Length > 1) {
                 this.AdxSupportClick(sender, e);
             } else {
                 using (var adxThreadInfo = new AdxThreadInfo(this.ThreadInfoProperties)) {
@@ -735,7 +734,7 @@ namespace ObroVik.AddIns.Templates {
         }
 
         private void onHelpClicked(object sender, EventArgs e) {
-            if (this.AdxHelpClick.Target != null) {
+            if (this.AdxHelpClick.GetInvocationList().Length > 1) {
                 this.AdxHelpClick(sender, e);
             } else {
                 adxHtmlHelp.ShowHelp(this.ThreadInfoProperties.HelpFilename);
@@ -747,7 +746,7 @@ namespace ObroVik.AddIns.Templates {
         /// refreshes the Activate button from the current registration state.
         /// </summary>
         private void onAboutClicked(object sender, EventArgs e) {
-            if (this.AdxAboutClick.Target != null) {
+            if (this.AdxAboutClick.GetInvocationList().Length > 1) {
                 this.AdxAboutClick(sender, e);
             } else {
                 using (var adxThreadInfo = new AdxThreadInfo(this.ThreadInfoProperties)) {

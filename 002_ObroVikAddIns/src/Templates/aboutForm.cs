@@ -425,8 +425,8 @@ namespace ObroVik.AddIns.Templates
 		private void onSupportClick(object sender, EventArgs e)
 		{
 			// A non-None DialogResult closes the modal dialog. Ignore tells the ShowDialog caller
-			// that support was chosen.
-			ActiveForm.DialogResult = DialogResult.Ignore;
+			// that support was chosen. It is set on this form, which need not be the active one.
+			this.DialogResult = DialogResult.Ignore;
 		}
    }
 }

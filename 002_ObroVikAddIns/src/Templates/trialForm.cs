@@ -85,8 +85,9 @@ namespace ObroVik.AddIns.Templates
 				this.lblTrialState.ForeColor = Color.Black;
 				this.lblTrialState.Text = string.Format(Localization.ui.trialVersionMessage, this.threadInfo.TrialDays);
 				this.lblTrialNote.Visible = false;
+				// Continuing a running trial answers OK, which its callers take as leave to go on.
 				this.btnClose.Text = "Continue";
-				this.btnClose.DialogResult = DialogResult.Cancel;
+				this.btnClose.DialogResult = DialogResult.OK;
 			}
 		}
 
