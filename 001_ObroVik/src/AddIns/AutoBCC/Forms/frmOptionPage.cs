@@ -1137,12 +1137,13 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
         private void cbEnabledLogging_CheckedChanged(object sender, EventArgs e)
         {
             Options.UserOptions.EnableLogging = this.cbEnabledLogging.Checked;
+            AddinManager.Logger.Enabled = this.cbEnabledLogging.Checked;
             this.lblLogFile.Enabled = this.cbEnabledLogging.Checked;
         }
 
         private void lblLogFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(Options.UserOptions.LogFileName);
+            AddinManager.Logger.ShowLastFile();
         }
 
         private void treeViewRul_DoubleClick(object sender, EventArgs e)
