@@ -49,9 +49,6 @@ namespace AutoBCC.Tests
                 userKeyExisted = key != null;
             savedOptions = new[] { Options.UserOptions.ShowNotification, Options.UserOptions.ShowConfirmationOrInformation, Options.UserOptions.EnableLogging };
             module = TestHost.Connect(app);
-            // Handles what the thread still has pending, so that a quit left by an earlier test's
-            // dialog that ended by an exception does not end this test's first dialog at once.
-            System.Windows.Forms.Application.DoEvents();
         }
 
         public void Dispose()
@@ -209,10 +206,7 @@ namespace AutoBCC.Tests
         }
 
         /// <summary>
-        /// Clicks a button of the settings' template, then raises the template's event for it as
-        /// the template does when it finds a handler. Under Mono a delegate combined from several
-        /// has no Target, so the template's "Target != null" check never passes and the settings'
-        /// OK and Help handlers would not run.
+        /// Clicks a button of the settings' template; the template raises its event for it.
         /// </summary>
         private static void ClickTemplate(frmSettings form, string button)
         {
