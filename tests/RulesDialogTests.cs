@@ -260,12 +260,6 @@ namespace AutoBCC.Tests
             return Field<XtraScrollableControl>(dialog, "RuleDescriptionScroll").Controls.OfType<LinkLabel>().Single(l => l.Text.StartsWith(start));
         }
 
-        private static bool MachineOpensFiles()
-        {
-            string[] path = (Environment.GetEnvironmentVariable("PATH") ?? string.Empty).Split(Path.PathSeparator);
-            return path.Any(dir => new[] { "xdg-open", "gnome-open", "kfmclient" }.Any(h => File.Exists(Path.Combine(dir, h))));
-        }
-
         #endregion
 
         [Fact]
@@ -396,7 +390,7 @@ namespace AutoBCC.Tests
                 Assert.False(Field<LinkLabel>(dialog, "lblLogFile").Enabled);
                 logging.Checked = true;
                 Assert.True(AddinManager.Logger.Enabled);
-                if (!MachineOpensFiles())
+                if (!TestHost.SomethingOpensLinks())
                     Call(dialog, "lblLogFile_LinkClicked", null, null);
             }
         }

@@ -182,21 +182,11 @@ namespace AutoBCC.Tests
         #endregion
 
         /// <summary>
-        /// Mono hands a link or document to xdg-open, gnome-open or kfmclient. Where the machine has
-        /// one, links are not clicked, so that no test starts a browser or an editor.
-        /// </summary>
-        private static bool SomethingOpensLinks()
-        {
-            string[] path = (Environment.GetEnvironmentVariable("PATH") ?? string.Empty).Split(Path.PathSeparator);
-            return path.Any(dir => new[] { "xdg-open", "gnome-open", "kfmclient" }.Any(h => File.Exists(Path.Combine(dir, h))));
-        }
-
-        /// <summary>
         /// Here nothing opens links, and the code's Process.Start throws.
         /// </summary>
         private static void AssertNothingOpens(Action click)
         {
-            if (!SomethingOpensLinks())
+            if (!TestHost.SomethingOpensLinks())
                 Assert.Throws<Win32Exception>(click);
         }
 
@@ -260,7 +250,7 @@ namespace AutoBCC.Tests
                 Assert.True(logging.Checked && viewLog.Enabled && notify.Checked && dialogMode.Enabled);
                 // The log opens with whatever the machine has for it; here nothing, and the logger
                 // swallows that.
-                if (!SomethingOpensLinks())
+                if (!TestHost.SomethingOpensLinks())
                     TestHost.Get<IButtonControl>(form, "buttonViewLog").PerformClick();
                 logging.Checked = false;
                 Assert.False(viewLog.Enabled);

@@ -72,6 +72,16 @@ namespace AutoBCC.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Mono hands a link or document to xdg-open, gnome-open or kfmclient. Where the machine has
+        /// one, links are not clicked, so that no test starts a browser or an editor.
+        /// </summary>
+        public static bool SomethingOpensLinks()
+        {
+            string[] path = (Environment.GetEnvironmentVariable("PATH") ?? string.Empty).Split(Path.PathSeparator);
+            return path.Any(dir => new[] { "xdg-open", "gnome-open", "kfmclient" }.Any(h => File.Exists(Path.Combine(dir, h))));
+        }
+
         public static string LogFolder
         {
             get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Add-in Express\\Auto BCC for Microsoft Outlook", "Logs"); }
