@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList;
 using Microsoft.Office.Interop.Outlook.StandIn;
@@ -203,13 +204,35 @@ namespace AutoBCC.Tests
 
         /// <summary>
         /// The dialog's working state, created as Execute creates it, with the protection
-        /// component's answer.
+        /// component's answer; then put behind the gate, in the state UpdateControlStates gives a
+        /// running trial, which the protection stand-in never reports.
         /// </summary>
         private static frmOptionPage RulesDialog(Rules rules)
         {
+            frmOptionPage dialog;
             using (var threadInfo = new AdxThreadInfo(Consts.GetThreadInfoProperties()))
-                return (frmOptionPage)typeof(frmOptionPage).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null,
+                dialog = (frmOptionPage)typeof(frmOptionPage).GetConstructor(BindingFlags.Instance | BindingFlags.NonPublic, null,
                     new[] { typeof(Rules), typeof(AdxThreadInfo) }, null).Invoke(new object[] { rules, threadInfo });
+            dialog.treeViewRul.Enabled = true;
+            Field<CheckEdit>(dialog, "cbEnabledLogging").Enabled = true;
+            Field<BarButtonItem>(dialog, "barButtonNewRule").Enabled = true;
+            Call(dialog, "RefreshButtonsState", dialog.treeViewRul.FocusedNode);
+            Field<OptionsTemplate>(dialog, "dialogTemplate").ButtonOK.Enabled = true;
+            Call(dialog, "ConnectButtonHandlers");
+            return dialog;
+        }
+
+        /// <summary>
+        /// The buttons that the rules bar shows.
+        /// </summary>
+        private static IEnumerable<ToolStripButton> BarButtons(frmOptionPage dialog)
+        {
+            return Field<Control>(dialog, "standaloneBarDockControl1").Controls.OfType<ToolStrip>().Single().Items.OfType<ToolStripButton>();
+        }
+
+        private static ToolStripButton BarButton(frmOptionPage dialog, string caption)
+        {
+            return BarButtons(dialog).Single(b => b.Text == caption);
         }
 
         private static string[] Names(frmOptionPage dialog)
@@ -306,8 +329,8 @@ namespace AutoBCC.Tests
                 Assert.False(dialog.treeViewRul.Enabled);
                 Assert.False(Field<CheckEdit>(dialog, "cbEnabledLogging").Enabled);
                 Assert.False(Field<OptionsTemplate>(dialog, "dialogTemplate").ButtonOK.Enabled);
-                foreach (string button in new[] { "barButtonNewRule", "barButtonChangeRule", "barButtonDeleteRule", "barButtonMoveUp", "barButtonMoveDown" })
-                    Assert.False(Field<DevExpress.XtraBars.BarButtonItem>(dialog, button).Enabled);
+                Assert.Equal(new[] { "&New rule...", "C&hange rule", "&Delete", "Move Up", "Move Down" }, BarButtons(dialog).Select(b => b.Text));
+                Assert.All(BarButtons(dialog), b => Assert.False(b.Enabled));
             }
         }
 
@@ -321,13 +344,13 @@ namespace AutoBCC.Tests
                 Assert.Equal(new[] { "A", "B" }, Names(dialog));
 
                 AnswerRuleEditor("C", "ann@corp.example");
-                Call(dialog, "barButtonNewRule_ItemClick", null, null);
+                BarButton(dialog, "&New rule...").PerformClick();
                 Assert.Equal(new[] { "A", "B", "C" }, Names(dialog));
                 Assert.Equal("C", dialog.treeViewRul.FocusedNode.GetValue(0));
 
                 Focus(dialog, 0);
                 AnswerRuleEditor("A1", "ann@corp.example");
-                Call(dialog, "barButtonChangeRule_ItemClick", null, null);
+                BarButton(dialog, "C&hange rule").PerformClick();
                 AnswerRuleEditor("A2", "ann@corp.example");
                 Call(dialog, "treeViewRul_DoubleClick", null, EventArgs.Empty);
                 AnswerRuleEditor("A3", "ann@corp.example");
@@ -336,15 +359,15 @@ namespace AutoBCC.Tests
 
                 Focus(dialog, 1);
                 AnswerMessageBox("Yes");
-                Call(dialog, "barButtonDeleteRule_ItemClick", null, null);
+                BarButton(dialog, "&Delete").PerformClick();
                 Assert.Equal("Do you want to delete the rule 'B'?", messages.Single());
                 Assert.Equal(new[] { "A3", "C" }, Names(dialog));
 
                 Focus(dialog, 1);
-                Call(dialog, "barButtonMoveUp_ItemClick", null, null);
+                BarButton(dialog, "Move Up").PerformClick();
                 Assert.Equal(new[] { "C", "A3" }, Names(dialog));
-                Call(dialog, "barButtonMoveDown_ItemClick", null, null);
-                Call(dialog, "barButtonMoveUp_ItemClick", null, null);
+                BarButton(dialog, "Move Down").PerformClick();
+                BarButton(dialog, "Move Up").PerformClick();
                 Assert.Equal(new[] { "C", "A3" }, Names(working));
 
                 var node = dialog.treeViewRul.Nodes[1];
@@ -354,8 +377,7 @@ namespace AutoBCC.Tests
 
                 Check();
                 Assert.Equal(new[] { "A", "B" }, Names(rules));
-                // The expired trial disables OK and unhooks its handler; behind the gate the test
-                // runs the handler.
+                // The dialog is not shown, so its OK button cannot be clicked; the test runs its handler.
                 Call(dialog, "dialogTemplate_AdxOkClick", null, EventArgs.Empty);
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);
                 Assert.Equal(new[] { "C", "A3" }, Names(rules));
@@ -590,11 +612,12 @@ namespace AutoBCC.Tests
             using (var dialog = RulesDialog(rules))
             {
                 Focus(dialog, 0);
-                Call(dialog, "barButtonMoveUp_ItemClick", null, null);
+                Assert.False(BarButton(dialog, "Move Up").Enabled);
+                BarButton(dialog, "Move Up").PerformClick();
                 Focus(dialog, 1);
-                Call(dialog, "barButtonMoveDown_ItemClick", null, null);
+                Assert.False(BarButton(dialog, "Move Down").Enabled);
+                BarButton(dialog, "Move Down").PerformClick();
 
-                Assert.False(Field<DevExpress.XtraBars.BarButtonItem>(dialog, "barButtonMoveDown").Enabled);
                 Assert.Equal(new[] { "A", "B" }, Names(dialog));
                 Assert.Equal(new[] { "A", "B" }, Names(Field<Rules>(dialog, "FRules")));
             }
@@ -625,10 +648,10 @@ namespace AutoBCC.Tests
                 Answer<frmOptionPage>(f =>
                 {
                     AnswerRuleEditor("C", "bob@corp.example");
-                    Call(f, "barButtonNewRule_ItemClick", null, null);
+                    BarButton(f, "&New rule...").PerformClick();
                     Focus(f, 0);
                     AnswerMessageBox("Yes");
-                    Call(f, "barButtonDeleteRule_ItemClick", null, null);
+                    BarButton(f, "&Delete").PerformClick();
                     Assert.Equal(new[] { "B", "C" }, Names(f));
                     Field<OptionsTemplate>(f, "dialogTemplate").ButtonCancel.PerformClick();
                 });

@@ -1,12 +1,15 @@
 // Stand-in for the DevExpress WinForms controls: the XtraBars bar manager, bars and bar items.
 // The manager and bars keep their items and links; a button item raises ItemClick through
-// PerformClick. Bars are not drawn.
+// PerformClick. A bar shows its links as a ToolStrip in the standalone dock control it is docked
+// into.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
+using DevExpress.Utils;
 
 namespace DevExpress.XtraBars
 {
@@ -48,30 +51,59 @@ namespace DevExpress.XtraBars
 
     public class BarItem : Component
     {
-        public BarItem()
-        {
-            Caption = string.Empty;
-            Enabled = true;
-            ImageIndex = -1;
-            Visibility = BarItemVisibility.Always;
-        }
+        private string caption = string.Empty;
+        private bool enabled = true;
+        private int imageIndex = -1;
+        private BarItemVisibility visibility = BarItemVisibility.Always;
 
         public event ItemClickEventHandler ItemClick;
 
-        public string Caption { get; set; }
+        /// <summary>
+        /// Raised when a property that a shown link draws changes.
+        /// </summary>
+        internal event EventHandler Changed;
+
         public string Hint { get; set; }
         public string Name { get; set; }
         public int Id { get; set; }
-        public int ImageIndex { get; set; }
-        public bool Enabled { get; set; }
-        public BarItemVisibility Visibility { get; set; }
         public BarItemPaintStyle PaintStyle { get; set; }
+
+        public string Caption
+        {
+            get { return caption; }
+            set { caption = value; OnChanged(); }
+        }
+
+        public int ImageIndex
+        {
+            get { return imageIndex; }
+            set { imageIndex = value; OnChanged(); }
+        }
+
+        public bool Enabled
+        {
+            get { return enabled; }
+            set { enabled = value; OnChanged(); }
+        }
+
+        public BarItemVisibility Visibility
+        {
+            get { return visibility; }
+            set { visibility = value; OnChanged(); }
+        }
 
         protected void OnItemClick()
         {
             ItemClickEventHandler handler = ItemClick;
             if (handler != null)
                 handler(this, new ItemClickEventArgs(this));
+        }
+
+        private void OnChanged()
+        {
+            EventHandler handler = Changed;
+            if (handler != null)
+                handler(this, EventArgs.Empty);
         }
     }
 
@@ -106,6 +138,19 @@ namespace DevExpress.XtraBars
 
     public class LinksInfo : Collection<LinkPersistInfo>
     {
+        private readonly Bar bar;
+
+        internal LinksInfo(Bar bar)
+        {
+            this.bar = bar;
+        }
+
+        protected override void InsertItem(int index, LinkPersistInfo item)
+        {
+            base.InsertItem(index, item);
+            bar.Show();
+        }
+
         public void AddRange(LinkPersistInfo[] links)
         {
             foreach (LinkPersistInfo link in links)
@@ -126,8 +171,14 @@ namespace DevExpress.XtraBars
 
     public class Bar
     {
-        private readonly LinksInfo linksPersistInfo = new LinksInfo();
+        private readonly LinksInfo linksPersistInfo;
         private readonly BarOptions optionsBar = new BarOptions();
+        private StandaloneBarDockControl standaloneBarDockControl;
+
+        public Bar()
+        {
+            linksPersistInfo = new LinksInfo(this);
+        }
 
         public string BarName { get; set; }
         public string Text { get; set; }
@@ -135,7 +186,23 @@ namespace DevExpress.XtraBars
         public BarDockStyle DockStyle { get; set; }
         public int DockCol { get; set; }
         public int DockRow { get; set; }
-        public StandaloneBarDockControl StandaloneBarDockControl { get; set; }
+
+        /// <summary>
+        /// The manager whose Bars hold this bar; its Images give the links' images.
+        /// </summary>
+        internal BarManager Manager { get; set; }
+
+        public StandaloneBarDockControl StandaloneBarDockControl
+        {
+            get { return standaloneBarDockControl; }
+            set
+            {
+                if (standaloneBarDockControl != null && standaloneBarDockControl != value)
+                    standaloneBarDockControl.ShowBar(null);
+                standaloneBarDockControl = value;
+                Show();
+            }
+        }
 
         public LinksInfo LinksPersistInfo
         {
@@ -146,10 +213,30 @@ namespace DevExpress.XtraBars
         {
             get { return optionsBar; }
         }
+
+        internal void Show()
+        {
+            if (standaloneBarDockControl != null)
+                standaloneBarDockControl.ShowBar(this);
+        }
     }
 
     public class Bars : Collection<Bar>
     {
+        private readonly BarManager manager;
+
+        internal Bars(BarManager manager)
+        {
+            this.manager = manager;
+        }
+
+        protected override void InsertItem(int index, Bar item)
+        {
+            base.InsertItem(index, item);
+            item.Manager = manager;
+            item.Show();
+        }
+
         public void AddRange(Bar[] bars)
         {
             foreach (Bar bar in bars)
@@ -170,8 +257,65 @@ namespace DevExpress.XtraBars
     {
     }
 
+    /// <summary>
+    /// Shows the links of the bar docked into it as ToolStrip buttons (caption and image); a
+    /// button follows its item's Caption, Enabled and Visibility, and its click clicks the item.
+    /// </summary>
     public class StandaloneBarDockControl : BarDockControl
     {
+        private readonly ToolStrip toolStrip = new ToolStrip();
+        private Bar bar;
+
+        public StandaloneBarDockControl()
+        {
+            toolStrip.Dock = DockStyle.Fill;
+            toolStrip.GripStyle = ToolStripGripStyle.Hidden;
+            Controls.Add(toolStrip);
+        }
+
+        internal void ShowBar(Bar shown)
+        {
+            foreach (ToolStripItem button in toolStrip.Items)
+                if (button.Tag != null)
+                    ((BarItem)button.Tag).Changed -= ItemChanged;
+            toolStrip.Items.Clear();
+            bar = shown;
+            if (bar == null)
+                return;
+            foreach (LinkPersistInfo link in bar.LinksPersistInfo)
+            {
+                if (link.BeginGroup && toolStrip.Items.Count > 0)
+                    toolStrip.Items.Add(new ToolStripSeparator());
+                BarItem item = link.Item;
+                var button = new ToolStripButton { Tag = item, ToolTipText = item.Hint, DisplayStyle = ToolStripItemDisplayStyle.ImageAndText };
+                button.Click += delegate
+                {
+                    var buttonItem = item as BarButtonItem;
+                    if (buttonItem != null)
+                        buttonItem.PerformClick();
+                };
+                item.Changed += ItemChanged;
+                toolStrip.Items.Add(button);
+                ShowItem(button);
+            }
+        }
+
+        private void ItemChanged(object sender, EventArgs e)
+        {
+            foreach (ToolStripItem button in toolStrip.Items)
+                if (button.Tag == sender)
+                    ShowItem(button);
+        }
+
+        private void ShowItem(ToolStripItem button)
+        {
+            var item = (BarItem)button.Tag;
+            button.Text = item.Caption;
+            button.Enabled = item.Enabled;
+            button.Available = item.Visibility != BarItemVisibility.Never;
+            var images = bar.Manager != null ? bar.Manager.Images as ImageCollection : null;
+            button.Image = images != null && item.ImageIndex >= 0 && item.ImageIndex < images.Images.Count ? images.Images[item.ImageIndex] : null;
+        }
     }
 
     public class BarAndDockingController : Component, ISupportInitialize
@@ -206,15 +350,17 @@ namespace DevExpress.XtraBars
 
     public class BarManager : Component, ISupportInitialize
     {
-        private readonly Bars bars = new Bars();
+        private readonly Bars bars;
         private readonly BarItems items = new BarItems();
         private readonly List<BarDockControl> dockControls = new List<BarDockControl>();
 
         public BarManager()
         {
+            bars = new Bars(this);
         }
 
         public BarManager(IContainer container)
+            : this()
         {
             if (container != null)
                 container.Add(this);
@@ -247,8 +393,13 @@ namespace DevExpress.XtraBars
         {
         }
 
+        /// <summary>
+        /// Shows the bars again: designer code sets the images after the bars.
+        /// </summary>
         public void EndInit()
         {
+            foreach (Bar bar in bars)
+                bar.Show();
         }
     }
 }

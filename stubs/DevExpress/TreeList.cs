@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -99,7 +100,7 @@ namespace DevExpress.XtraTreeList.Columns
         }
 
         /// <summary>
-        /// The drawn width: 0 for a hidden column, and the last visible column fills the rest.
+        /// The drawn width: 0 for a hidden column; the visible columns fit into the tree's width.
         /// </summary>
         public int VisibleWidth
         {
@@ -642,17 +643,53 @@ namespace DevExpress.XtraTreeList
             return -1;
         }
 
+        /// <summary>
+        /// Visible columns fit into the width: fixed-width columns keep their width, the others
+        /// share the rest by their widths, none below its MinWidth.
+        /// </summary>
         internal int GetColumnWidth(TreeListColumn column)
         {
-            List<TreeListColumn> visibleColumns = GetVisibleColumns();
-            int left = 0;
-            foreach (TreeListColumn c in visibleColumns)
+            int width;
+            return GetColumnWidths().TryGetValue(column, out width) ? width : 0;
+        }
+
+        private Dictionary<TreeListColumn, int> GetColumnWidths()
+        {
+            var widths = new Dictionary<TreeListColumn, int>();
+            var sizing = new List<TreeListColumn>();
+            int free = ClientSize.Width;
+            foreach (TreeListColumn column in GetVisibleColumns())
             {
-                if (c == column)
-                    return c == visibleColumns[visibleColumns.Count - 1] ? Math.Max(c.Width, ClientSize.Width - left) : c.Width;
-                left += c.Width;
+                if (column.OptionsColumn.FixedWidth)
+                {
+                    widths[column] = column.Width;
+                    free -= column.Width;
+                }
+                else
+                    sizing.Add(column);
             }
-            return 0;
+            TreeListColumn narrow;
+            do
+            {
+                int total = Math.Max(1, sizing.Sum(c => c.Width));
+                narrow = sizing.FirstOrDefault(c => c.Width * free / total < c.MinWidth);
+                if (narrow != null)
+                {
+                    widths[narrow] = narrow.MinWidth;
+                    free -= narrow.MinWidth;
+                    sizing.Remove(narrow);
+                }
+            }
+            while (narrow != null);
+            int share = Math.Max(1, sizing.Sum(c => c.Width));
+            int left = free;
+            for (int i = 0; i < sizing.Count; i++)
+            {
+                int width = i < sizing.Count - 1 ? sizing[i].Width * free / share : Math.Max(sizing[i].MinWidth, left);
+                widths[sizing[i]] = width;
+                left -= width;
+            }
+            return widths;
         }
 
         private List<TreeListColumn> GetVisibleColumns()
