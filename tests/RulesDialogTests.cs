@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -278,6 +279,23 @@ namespace AutoBCC.Tests
             return Field<ListBoxControl>(dialog, "lbTextList").Items.Cast<object>().Select(i => i.ToString()).ToArray();
         }
 
+        /// <summary>
+        /// True when the shown control lies inside its form and is the topmost control at its centre.
+        /// </summary>
+        private static bool OnTop(Control control)
+        {
+            Form form = control.FindForm();
+            Rectangle bounds = form.RectangleToClient(control.RectangleToScreen(control.ClientRectangle));
+            Point point = new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+            Control at = form, child;
+            while ((child = at.GetChildAtPoint(point, GetChildAtPointSkip.Invisible)) != null)
+            {
+                point = child.PointToClient(at.PointToScreen(point));
+                at = child;
+            }
+            return form.ClientRectangle.Contains(bounds) && (at == control || control.Contains(at));
+        }
+
         private static LinkLabel DescriptionLink(frmOptionPage dialog, string start)
         {
             return Field<XtraScrollableControl>(dialog, "RuleDescriptionScroll").Controls.OfType<LinkLabel>().Single(l => l.Text.StartsWith(start));
@@ -505,6 +523,7 @@ namespace AutoBCC.Tests
             var subjects = new List<string> { "invoice", "", "order" };
             Answer<ListEditDialog>(f =>
             {
+                Assert.True(OnTop(Field<OptionsTemplate>(f, "dialogTemplate").ButtonOK));
                 Assert.Equal(new[] { "'invoice' or ", "'order'" }, Items(f));
                 Field<SimpleButton>(f, "btnAdd").PerformClick();
                 Assert.Equal(2, Items(f).Length);

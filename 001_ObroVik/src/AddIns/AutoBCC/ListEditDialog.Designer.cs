@@ -33,11 +33,11 @@ namespace ObroVik.AddIns.AutoBCC
             // 
             this.dialogTemplate.BottomPanel.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.dialogTemplate.BottomPanel.BackColor = System.Drawing.Color.Transparent;
-            this.dialogTemplate.BottomPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dialogTemplate.BottomPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.dialogTemplate.BottomPanel.Location = new System.Drawing.Point(0, 0);
             this.dialogTemplate.BottomPanel.MinimumSize = new System.Drawing.Size(10, 0);
             this.dialogTemplate.BottomPanel.Name = "BPanel";
-            this.dialogTemplate.BottomPanel.Size = new System.Drawing.Size(291, 32);
+            this.dialogTemplate.BottomPanel.Size = new System.Drawing.Size(291, 58);
             this.dialogTemplate.BottomPanel.TabIndex = 6;
             this.dialogTemplate.BottomPanel.TabStop = true;
             this.dialogTemplate.Dock = System.Windows.Forms.DockStyle.Fill;
