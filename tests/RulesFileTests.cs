@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using ObroVik.AddIns.AutoBCC.Classes;
 using ObroVik.AddIns.Common.OL;
 using Xunit;
@@ -33,6 +35,25 @@ namespace AutoBCC.Tests
             Assert.Equal(new[] { "invoice" }, loaded[0].IfSubject);
             Assert.Equal(new[] { "*.zip" }, loaded[0].ExceptAttachment);
             Assert.Equal(rule.State, loaded[0].State);
+        }
+
+        [Fact]
+        public void ARecipientStoredAsOneAddressLineIsReadAlsoWithNoNameBeforeTheBracket()
+        {
+            var rules = new Rules(new AdxOutlookAccounts("Default"));
+            var rule = new Rule { Caption = "Older file" };
+            rule.AddressCC.Add(new adxRecipient("ann@corp.example", OlMailRecipientType.olCC));
+            rules.Add(rule);
+            string file = Path.GetTempFileName();
+            rules.SaveToXML(file);
+            var doc = XDocument.Load(file);
+            doc.Descendants("AddressEntry").Single().Remove();
+            doc.Descendants("Address").Single().Value = "(ann@corp.example)";
+            doc.Save(file);
+
+            var loaded = new Rules(new AdxOutlookAccounts("Default"));
+            loaded.LoadFromXML(file);
+            Assert.Equal("SMTP", Assert.Single(Assert.Single(loaded).AddressCC).AddressType);
         }
     
         [Fact]

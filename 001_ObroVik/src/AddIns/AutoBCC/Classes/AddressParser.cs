@@ -82,7 +82,7 @@ namespace ObroVik.AddIns.AutoBCC.Classes
             if (-1 != LeftBracketIndex && -1 != RightBracketIndex && RightBracketIndex > LeftBracketIndex)
             {
                 // The -1 drops the character before "(", normally the separating space.
-                string displayName = s.Substring(0, LeftBracketIndex - 1);
+                string displayName = s.Substring(0, Math.Max(0, LeftBracketIndex - 1));
                 string result = s.Substring(LeftBracketIndex + 1, RightBracketIndex - LeftBracketIndex - 1);
 
                 // With nothing before the brackets, the whole line counts only if it looks like an
@@ -118,7 +118,7 @@ namespace ObroVik.AddIns.AutoBCC.Classes
             int RightBracketIndex = s.LastIndexOf(ADDRESS_CLOSE_BRACKET);
             if (-1 != LeftBracketIndex && -1 != RightBracketIndex && RightBracketIndex > LeftBracketIndex)
             {
-                Res = s.Substring(0, LeftBracketIndex - 1);
+                Res = s.Substring(0, Math.Max(0, LeftBracketIndex - 1));
                 if (string.IsNullOrEmpty(Res.Trim()))
                 {
                     Res = s.Trim();
