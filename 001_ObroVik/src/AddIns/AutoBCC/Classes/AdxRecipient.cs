@@ -149,7 +149,13 @@ namespace ObroVik.AddIns.AutoBCC.Classes {
     }
 
     public override int GetHashCode() {
-      return base.GetHashCode();
+      unchecked {
+        var hash = 17;
+        hash = hash * 31 + (EMailAddress == null ? 0 : EMailAddress.GetHashCode());
+        hash = hash * 31 + (SMTPAddress == null ? 0 : SMTPAddress.GetHashCode());
+        hash = hash * 31 + (EMailAddressEX == null ? 0 : EMailAddressEX.GetHashCode());
+        return hash;
+      }
     }
   }
 }
