@@ -249,11 +249,19 @@ namespace ObroVik.Addins.AutoBCC.Classes
             {
                 return false;
             }
+
+            string sAccountEmail = account.EMailAddress.ToUpper();
+            if (account.IsExchange)
+            {
+                int exchangeIndex = sAccountEmail.IndexOf("/O=");
+                if (exchangeIndex >= 0)
+                    sAccountEmail = sAccountEmail.Substring(exchangeIndex);
+            }
             
             foreach (MailAccount mailAccount in conditionAccounts)
             {
                 if (string.Equals(account.AccountNumber, mailAccount.AccountNumber, StringComparison.InvariantCultureIgnoreCase)
-                    && string.Equals(account.EMailAddress, mailAccount.EMailAddress, StringComparison.InvariantCultureIgnoreCase)
+                    && string.Equals(sAccountEmail, mailAccount.EMailAddress, StringComparison.InvariantCultureIgnoreCase)
                     && account.AccountName == mailAccount.AccountName)
                     return true;
             }
