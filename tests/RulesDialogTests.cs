@@ -514,6 +514,7 @@ namespace AutoBCC.Tests
                 Assert.False(ok);
                 Assert.Equal(DialogResult.None, afterOk);
                 Assert.Equal(expected, messages.Single());
+                Assert.Equal("Mine", rule.Caption);
             }
         }
 

@@ -775,12 +775,14 @@ namespace ObroVik.AddIns.AutoBCC.Forms
 				validateData();
 				// checkRuleName inspects InOutRule, so the edited rule must be assigned before the
 				// duplicate-name test can see the new caption.
+				Rule previousRule = new Rule( InOutRule );
 				assignOutputRule( InOutRule );
 				if( !checkRuleName() )
 				{
 					Messages.ShowWarning( AddinImages.auto_bcc_cc,
 						string.Format( Localization.messages.msgDuplicateRule, this.InOutRule.Caption ),
 						Localization.strings.ProductNameShort );
+					InOutRule.Assign( previousRule );
 					this.textBoxRuleName.SelectAll();
 					this.textBoxRuleName.Focus();
 					return;
