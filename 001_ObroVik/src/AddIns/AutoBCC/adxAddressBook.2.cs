@@ -60,6 +60,8 @@ namespace ObroVik.Addins.AutoBCC
 
 		#region Private members
 		private int nVersion;
+		[DllImport("MAPI32.DLL")]
+		private static extern int MAPIFreeBuffer(IntPtr lpBuffer);
 		private AddinModule currentModule = ADXAddinModule.CurrentInstance as AddinModule;
 		#endregion
 
@@ -257,7 +259,7 @@ namespace ObroVik.Addins.AutoBCC
 									object propertyAccessor = addressEntry.GetType().InvokeMember("PropertyAccessor", BindingFlags.GetProperty, null, addressEntry, null);
 									try
 									{
-										recipient.SMTPAddress = (string)propertyAccessor.GetType().InvokeMember("GetProperty", BindingFlags.GetProperty, null, propertyAccessor, new object[] { "http://schemas.microsoft.com/mapi/proptag/0x39FE001E" });
+										recipient.SMTPAddress = (string)propertyAccessor.GetType().InvokeMember("GetProperty", BindingFlags.InvokeMethod, null, propertyAccessor, new object[] { "http://schemas.microsoft.com/mapi/proptag/0x39FE001E" });
 									}
 									catch
 									{
@@ -420,6 +422,7 @@ namespace ObroVik.Addins.AutoBCC
 													SelectedRecipients[i] = recipient;
 												}
 											}
+											Marshal.Release(addrBookPtr);
 										}
 									}
 								}
@@ -683,6 +686,10 @@ namespace ObroVik.Addins.AutoBCC
 									Marshal.FreeHGlobal(lpAdrList);
 								}
 							}
+							else
+							{
+								throw new COMException("ResolveName failed", nResolvedNamesRes);
+							}
 						}
 						catch
 						{
@@ -729,6 +736,10 @@ namespace ObroVik.Addins.AutoBCC
 		{
 			object addrBook = null;
 			string strSmtpAdddress = string.Empty;
+			if (addrBookPtr != IntPtr.Zero)
+			{
+				Marshal.AddRef(addrBookPtr);
+			}
 			try
 			{
 				addrBook = Marshal.GetObjectForIUnknown(addrBookPtr);
@@ -818,7 +829,7 @@ namespace ObroVik.Addins.AutoBCC
                                     // every path, including exceptions.
                                     if (lpSmtpAddressPropVal != IntPtr.Zero)
                                     {
-                                        Marshal.Release(lpSmtpAddressPropVal);
+                                        MAPIFreeBuffer(lpSmtpAddressPropVal);
                                     }
                                     if (lpEntryIDMail != IntPtr.Zero)
                                     {
@@ -836,7 +847,7 @@ namespace ObroVik.Addins.AutoBCC
                         {
                             Marshal.FreeHGlobal(iptrName);
                         }
-                        if (lpAdrList != IntPtr.Zero)
+                        if (lpAdrList != IntPtr.Zero && Marshal.ReadInt32(new IntPtr(lpColsResolve.ToInt32() + 12)) == lpAdrList.ToInt32())
                         {
                             Marshal.FreeHGlobal(lpAdrList);
                         }
