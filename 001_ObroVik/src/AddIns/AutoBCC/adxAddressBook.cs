@@ -39,6 +39,9 @@ namespace ObroVik.AddIns.AutoBCC
         }.AsReadOnly();
 
         int nVersion;
+
+        [DllImport("MAPI32.DLL")]
+        private static extern int MAPIFreeBuffer(IntPtr pv);
         public List<adxRecipient> SelectedRecipients;
         public  adxAddressBook()
         {
@@ -136,7 +139,7 @@ namespace ObroVik.AddIns.AutoBCC
                         {
                         
                             curAddrList = addrLists[n];
-                            if (addrList.IsInitialAddressList)
+                            if (curAddrList.IsInitialAddressList)
                             {
                                 notFound = false;
                                 break;
@@ -302,7 +305,7 @@ namespace ObroVik.AddIns.AutoBCC
                             if (rec.Resolved)
                             {
                                 Microsoft.Office.Interop.Outlook.AddressEntry addrEntry = rec.AddressEntry;
-                                if (addrEntry != null)
+                                if (addrEntry != null && rec.Type >= 1 && rec.Type <= buttonCaptions.Count)
                                 {
                                     adxRecipient resultRecipient = new adxRecipient();
                                     resultRecipient.SourceAddressLine = rec.Address;
@@ -399,7 +402,7 @@ namespace ObroVik.AddIns.AutoBCC
                     {
                         // PropertyAccessor is reached through a late-bound call by name.
                         propertyAccessor = addressEntry.GetType().InvokeMember("PropertyAccessor", System.Reflection.BindingFlags.GetProperty, null, addressEntry, null);
-                        str = (string)propertyAccessor.GetType().InvokeMember("GetProperty", System.Reflection.BindingFlags.GetProperty, null, propertyAccessor, new object[] { "http://schemas.microsoft.com/mapi/proptag/0x39FE001E" });
+                        str = (string)propertyAccessor.GetType().InvokeMember("GetProperty", System.Reflection.BindingFlags.InvokeMethod, null, propertyAccessor, new object[] { "http://schemas.microsoft.com/mapi/proptag/0x39FE001E" });
                     }
                     catch (Exception)
                     {
@@ -478,6 +481,8 @@ namespace ObroVik.AddIns.AutoBCC
                                                     destCompls[i] = buttonCaptions[i].RecipientType;
                                                 }
 
+                                                GCHandle destTitlesHandle = GCHandle.Alloc(destTitles, GCHandleType.Pinned);
+                                                GCHandle destComplsHandle = GCHandle.Alloc(destCompls, GCHandleType.Pinned);
                                                 ADRPARM adrParm = this.adrParm(sCaption, destTitles, destCompls, RecipientSelectors);
 
                                                 uint uNumRes = 0;
@@ -521,6 +526,8 @@ namespace ObroVik.AddIns.AutoBCC
                                                 catch { }
                                                 finally
                                                 {
+                                                    destTitlesHandle.Free();
+                                                    destComplsHandle.Free();
                                                     // The caption string and the title strings are
                                                     // allocated outside ADRPARM, so each one is freed
                                                     // here separately.
@@ -562,10 +569,12 @@ namespace ObroVik.AddIns.AutoBCC
                                             else if (SelectedRecipients[i].AddressType.Equals("EX", StringComparison.InvariantCultureIgnoreCase))
                                             {
                                                 var val = SelectedRecipients[i];
+                                                Marshal.AddRef(pAdrBook);
                                                 val.SMTPAddress = getSMTPAddress10(SelectedRecipients[i].EMailAddress, pAdrBook);
                                                 SelectedRecipients[i] = val;
                                             }
                                         }
+                                        Marshal.Release(pAdrBook);
                                     }
                                 }
                             }
@@ -843,6 +852,10 @@ namespace ObroVik.AddIns.AutoBCC
                                 Marshal.FreeHGlobal(adrListPtr);
                             }
                         }
+                        else
+                        {
+                            throw new COMException("ResolveName failed");
+                        }
                     }
                     catch
                     {
@@ -855,7 +868,7 @@ namespace ObroVik.AddIns.AutoBCC
                         {
                             Marshal.FreeHGlobal(addrEntry.rgPropVals);
                         }
-                        // When the single resolve throws, a one-off entry is built instead. It
+                        // When the single resolve fails, a one-off entry is built instead. It
                         // uses OneOffAddress as the display name, so the recipient can still be
                         // shown.
                         addrEntry = addrEntryOneOffAddress(addreses[i]);
@@ -980,7 +993,7 @@ namespace ObroVik.AddIns.AutoBCC
                                     {
                                         if (pPropVal != IntPtr.Zero)
                                         {
-                                            Marshal.Release(pPropVal);
+                                            MAPIFreeBuffer(pPropVal);
                                         }
                                         if (mailuserObj != IntPtr.Zero)
                                         {
@@ -997,7 +1010,7 @@ namespace ObroVik.AddIns.AutoBCC
                         {
                             Marshal.FreeHGlobal(pstrAddr);
                         }
-                        if (sPropValPtr != IntPtr.Zero)
+                        if (sPropValPtr != IntPtr.Zero && Marshal.ReadInt32(new IntPtr(lPropArrayPtr.ToInt32() + 12)) == sPropValPtr.ToInt32())
                         {
                             Marshal.FreeHGlobal(sPropValPtr);
                         }
