@@ -6,15 +6,29 @@ namespace ObroVik.AddIns.Common
     public class AbortableBackgroundWorker : BackgroundWorker
     {
         private Thread _workerThread;
+        private readonly object _threadLock = new object();
 
         protected override void OnDoWork(DoWorkEventArgs e)
         {
-            _workerThread = Thread.CurrentThread;
+            lock (_threadLock)
+            {
+                _workerThread = Thread.CurrentThread;
+            }
             // An abort during DoWork ends as a cancelled run, so RunWorkerCompleted sees Cancelled
             // true rather than the thread dying with ThreadAbortException.
             try
             {
-                base.OnDoWork(e);
+                try
+                {
+                    base.OnDoWork(e);
+                }
+                finally
+                {
+                    lock (_threadLock)
+                    {
+                        _workerThread = null;
+                    }
+                }
             }
             catch (ThreadAbortException)
             {
@@ -24,10 +38,13 @@ namespace ObroVik.AddIns.Common
         }
         public virtual void Abort()
         {
-            if (_workerThread != null)
+            lock (_threadLock)
             {
-                _workerThread.Abort();
-                _workerThread = null;
+                if (_workerThread != null)
+                {
+                    _workerThread.Abort();
+                    _workerThread = null;
+                }
             }
         }
     }
