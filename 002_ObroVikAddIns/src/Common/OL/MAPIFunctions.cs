@@ -230,8 +230,13 @@ namespace ObroVik.AddIns.Common.OL
                     finally
                     {
                         Marshal.FreeHGlobal(ichDisplayName);
+                        // ResolveName frees the original property array when it replaces it, so it
+                        // is freed here only if the row set still points to it.
+                        if (Marshal.ReadInt32(new System.IntPtr(ptrSRowSet.ToInt32() + 12)) == ptrSRestriction.ToInt32())
+                        {
+                            Marshal.FreeHGlobal(ptrSRestriction);
+                        }
                         Marshal.FreeHGlobal(ptrSRowSet);
-                        Marshal.FreeHGlobal(ptrSRestriction);
                     }
                 }
                 finally
