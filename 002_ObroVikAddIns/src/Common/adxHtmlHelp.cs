@@ -57,7 +57,7 @@ namespace ObroVik.AddIns.Common
 
             psi.Verb = "open";
             psi.FileName = "hh";
-            psi.Arguments = string.IsNullOrEmpty(helpTopic) ? helpFile : helpFile + "::" + helpTopic;
+            psi.Arguments = "\"" + (string.IsNullOrEmpty(helpTopic) ? helpFile : helpFile + "::" + helpTopic) + "\"";
             psi.UseShellExecute = false;
             psi.WindowStyle = ProcessWindowStyle.Normal;
             Process pC = null;

@@ -30,7 +30,7 @@ namespace ObroVik.Addins.Common
       startInfo.FileName = "hh";
       // The viewer takes "file::topic", e.g. help.chm::/intro.htm; with no topic only the file is
       // passed.
-      startInfo.Arguments = string.IsNullOrEmpty(helpTopic) ? helpFile : helpFile + "::" + helpTopic;
+      startInfo.Arguments = "\"" + (string.IsNullOrEmpty(helpTopic) ? helpFile : helpFile + "::" + helpTopic) + "\"";
       // Without the shell, Verb is ignored and "hh" is resolved as an executable on the search
       // path.
       startInfo.UseShellExecute = false;

@@ -55,7 +55,7 @@ namespace ObroVik.AddIns.Common.OL
             {
                 Verb = "open",
                 FileName = "hh",
-                Arguments = string.IsNullOrEmpty(helpTopic) ? helpFile : helpFile + "::" + helpTopic,
+                Arguments = "\"" + (string.IsNullOrEmpty(helpTopic) ? helpFile : helpFile + "::" + helpTopic) + "\"",
                 UseShellExecute = false,
                 WindowStyle = ProcessWindowStyle.Normal
             });
