@@ -172,9 +172,9 @@ namespace ObroVik.AddIns.Common.OL
             // are always reported as 32-bit.
             if ((int)this._appVersion >= 14)
             {
-                // Version is the full dotted string here, not the major number, so the key path
-                // contains the whole version. With no key, bits stays empty and Is64bit is false.
-                RegistryKey systemKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(String.Format("Software\\Microsoft\\Office\\{0}\\Outlook", Version), false);
+                // The key path uses the major number, such as "14.0". With no key, bits stays
+                // empty and Is64bit is false.
+                RegistryKey systemKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(String.Format("Software\\Microsoft\\Office\\{0}.0\\Outlook", sVersion), false);
                 string bits = String.Empty;
                 if (systemKey != null)
                 {
@@ -263,7 +263,7 @@ namespace ObroVik.AddIns.Common.OL
                     // empty result.
                     addrObject = addressEntry.GetType().InvokeMember("PropertyAccessor", BindingFlags.GetProperty,
                         null, addressEntry, null);
-                    return (string)addrObject.GetType().InvokeMember("GetProperty", BindingFlags.GetProperty, null,
+                    return (string)addrObject.GetType().InvokeMember("GetProperty", BindingFlags.InvokeMethod, null,
                             addrObject, new object[] { "http://schemas.microsoft.com/mapi/proptag/0x39FE001E" });
                 }
                 catch (Exception)
