@@ -95,7 +95,9 @@ namespace ObroVik.AddIns.Common
             {
                 if (environment != null)
                 {
-                    boEnableShortcuts = (bool)environment.GetValue("EnableShortCuts", boEnableShortcuts);
+                    object value = environment.GetValue("EnableShortCuts", boEnableShortcuts);
+                    int intValue;
+                    boEnableShortcuts = (value is string && int.TryParse((string)value, out intValue)) ? intValue != 0 : Convert.ToBoolean(value, CultureInfo.InvariantCulture);
                 }
             }
             
