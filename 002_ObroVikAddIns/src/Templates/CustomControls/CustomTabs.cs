@@ -852,6 +852,7 @@ namespace ObroVik.AddIns.Templates.CustomControls
                 else if (keyData == Keys.Left && this.SelectedIndex > 0)
                     this.SelectedIndex--;
 
+                this.KeyboardChange = false;
                 return true;
             }
 
