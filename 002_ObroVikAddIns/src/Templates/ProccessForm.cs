@@ -102,6 +102,7 @@ namespace ObroVik.AddIns.Templates {
 			{
 				if (keyboardHook != null)
 					keyboardHook.Dispose();
+				DevExpress.LookAndFeel.UserLookAndFeel.Default.StyleChanged -= new EventHandler(this.DefaultLookAndFeel_StyleChanged);
 				if (components != null) 
 				{
 					components.Dispose();
@@ -128,6 +129,7 @@ namespace ObroVik.AddIns.Templates {
             object ADataObj, string AFormText)
         {
             CurrentHandle = IntPtr.Zero;
+            cancel = false;
             
             DialogResult result = DialogResult.OK;
 
@@ -191,6 +193,7 @@ namespace ObroVik.AddIns.Templates {
                 // CurrentHandle is valid.
                 ee.Reset();
 				thread.Start(new ThreadStartData(DevExpress.LookAndFeel.UserLookAndFeel.Default));
+                ee.WaitOne();
                 if ( progressMethod != null ) 
                 {
                     using (ProgressValueArgs args = new ProgressValueArgs(null))
@@ -244,6 +247,7 @@ namespace ObroVik.AddIns.Templates {
             {
                 ee.Reset();
                 thread.Start();
+                ee.WaitOne();
                 if ( progressMethod != null ) 
                 {
                     using (ProgressValueArgs args = new ProgressValueArgs(null))
@@ -311,6 +315,8 @@ namespace ObroVik.AddIns.Templates {
         {
             if (progressBar.Properties.Maximum != maxValue)
                 progressBar.Properties.Maximum = maxValue;
+            progressBar.Visible = maxValue > 0;
+            marqueeProgressBarControl.Visible = maxValue <= 0;
             progressBar.Position = pValue;
 
             Application.DoEvents();
@@ -333,8 +339,8 @@ namespace ObroVik.AddIns.Templates {
                     args.DataObj = dataObj;
                     OnProgressMethod(args);
 				}
-				// After the work returns, the dialog is closed with OK.
-				DialogResult = DialogResult.OK;
+				// After the work returns, the dialog is closed with OK, or with Cancel if it was stopped.
+				DialogResult = cancel ? DialogResult.Cancel : DialogResult.OK;
 			}
 		}
 
