@@ -38,6 +38,10 @@ namespace ObroVik.AddIns.Templates
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                UserLookAndFeel.Default.StyleChanged -= new EventHandler(DefaultLookAndFeel_StyleChanged);
+            }
             base.Dispose(disposing);
         }
 
