@@ -209,7 +209,7 @@ namespace ObroVik.AddIns.Templates
 
 		void centerWindowInControl(Control centerInControl)
 		{
-			Point pt = centerInControl.PointToScreen(centerInControl.Location);
+			Point pt = centerInControl.PointToScreen(Point.Empty);
 			Point newLocation = new Point();
 			newLocation.X = pt.X + (centerInControl.Size.Width - this.Size.Width) / 2;
 			newLocation.Y = pt.Y + (centerInControl.Size.Height - this.Size.Height) / 2;
