@@ -362,7 +362,7 @@ namespace ObroVik.AddIns.AutoBCC
 
                     foreach (adxRecipient recipient in lstNewRecipients)
                     {
-                        if (recipient.RecipientType == (uint)(ObroVik.AddIns.Common.OL.OlMailRecipientType.olCC))
+                        if (recipient.RecipientType == ObroVik.AddIns.Common.OL.OlMailRecipientType.olCC)
                         {
                             if (string.IsNullOrEmpty(tmpCC))
                                 tmpCC = recipient.EMailAddress;
@@ -372,7 +372,7 @@ namespace ObroVik.AddIns.AutoBCC
                             RecipientsCC.Add(recipient.EMailAddress);
                         }
 
-                        if (recipient.RecipientType == (uint)(ObroVik.AddIns.Common.OL.OlMailRecipientType.olBCC))
+                        if (recipient.RecipientType == ObroVik.AddIns.Common.OL.OlMailRecipientType.olBCC)
                         {
                             if (string.IsNullOrEmpty(tmpBCC))
                                 tmpBCC = recipient.EMailAddress;
@@ -446,7 +446,7 @@ namespace ObroVik.AddIns.AutoBCC
                 // The one MAPI error code checked here is swallowed and ends the handler without
                 // logging. Any other COM error is logged and rethrown to the host. Non-COM
                 // exceptions below are logged and swallowed, so the send goes on.
-                if (adxOutlookUtils.OutlookErrorToMAPIError(cex.ErrorCode) != -2147467260)
+                if (adxOutlookUtils.OutlookErrorToMAPIError(cex.ErrorCode) != adxOutlookUtils.E_OUTLOOK_OPERATION_ABORTED)
                 {
                     Logger.AddException("AddinManager.events_ItemSend", cex);
                     throw;

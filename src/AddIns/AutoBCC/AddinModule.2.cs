@@ -454,7 +454,7 @@ namespace ObroVik.Addins.AutoBCC {
 				// One MAPI error code is swallowed and every other COM error is rethrown; a
 				// swallowed error leaves e.Cancel as it was, so the send may go ahead with only
 				// some recipients added.
-				if (adxOutlookUtils.OutlookErrorToMAPIError(comEx.ErrorCode) != -2147467260)
+				if (adxOutlookUtils.OutlookErrorToMAPIError(comEx.ErrorCode) != adxOutlookUtils.E_OUTLOOK_OPERATION_ABORTED)
 					throw;
 			}
 			finally

@@ -142,15 +142,8 @@ namespace ObroVik.AddIns.AutoBCC
 
                     if (WinAPIShowWindow.GetWindowPlacement(outlookWindowHandle, ref lpwndpl))
                     {
-                        IntPtr activeWindow = WinAPI.GetForegroundWindow();
-
                         WinAPI.RECT rect;
                         WinAPI.GetWindowRect(outlookWindowHandle, out rect);
-                        Rectangle r = new Rectangle();
-                        r.X = rect.Left;
-                        r.Y = rect.Top;
-                        r.Width = rect.Right - rect.Left + 1;
-                        r.Height = rect.Bottom - rect.Top + 1;
                         position = new Point(rect.Right - size.Width - DPIUtils.GetDPISize(10, this.DPI), rect.Bottom - size.Height - DPIUtils.GetDPISize(10, this.DPI));
                         result = true;
                     }

@@ -62,8 +62,8 @@ namespace ObroVik.AddIns.AutoBCC {
             this.SenderRepresentingEmailAddress = this.getRepresentingEMailAddress();
             this.SenderRepresentingName = getRepresentingName();
             // Look up sender account
-            var email = this.getSenderAccount(this.mailItem);
-            this.SendUsingAccount.Assign(this.findMatchedOutlookAccount(email));
+            var senderAccount = this.getSenderAccount(this.mailItem);
+            this.SendUsingAccount.Assign(this.findMatchedOutlookAccount(senderAccount));
          } catch (Exception ex) {
             AddinManager.Logger.AddException("MailItemInfo.Connect", ex);
          }

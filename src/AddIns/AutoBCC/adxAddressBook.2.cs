@@ -457,13 +457,11 @@ namespace ObroVik.Addins.AutoBCC
 			if (lppAdrList != IntPtr.Zero)
 			{
 				// get the first entry ID 
-				string sEntryID = GetStringEntryID(lppAdrList);
 
 				// iterate only when at least one item in the selection 
 				ADRLIST adrlist = (ADRLIST) Marshal.PtrToStructure(lppAdrList, typeof(ADRLIST));
 				if (adrlist.cEntries > 0)
 				{
-					int nEntries = Marshal.SizeOf(adrlist.cEntries);
 					// The ADRENTRY array starts 4 bytes in, right after the 32-bit cEntries count.
 					// Entry i sits at 4 + i × sizeof(ADRENTRY).
 					IntPtr iptrEntriesList = new IntPtr(lppAdrList.ToInt32()+4);
@@ -490,7 +488,7 @@ namespace ObroVik.Addins.AutoBCC
 						{
 							// The SPropValue entries are read with a fixed stride of the
 							// marshalled struct size.
-							iptrProp = new IntPtr(((IntPtr) ae.rgPropVals).ToInt32()+nSizeProps*j);
+							iptrProp = new IntPtr(ae.rgPropVals.ToInt32()+nSizeProps*j);
 							spv = (SPropValue) Marshal.PtrToStructure(iptrProp, typeof(SPropValue));
 							// fill the values
 							ulPropTag = spv.ulPropTag;

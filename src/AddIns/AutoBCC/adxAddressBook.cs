@@ -486,7 +486,6 @@ namespace ObroVik.AddIns.AutoBCC
                                                 ADRPARM adrParm = this.adrParm(sCaption, destTitles, destCompls, RecipientSelectors);
 
                                                 uint uNumRes = 0;
-                                                IntPtr retVal = IntPtr.Zero;
                                                 IntPtr addrParmPointer = IntPtr.Zero;
 
                                                 try
@@ -562,16 +561,16 @@ namespace ObroVik.AddIns.AutoBCC
                                         {
                                             if (SelectedRecipients[i].AddressType.Equals("SMTP", StringComparison.InvariantCultureIgnoreCase))
                                             {
-                                                var val = SelectedRecipients[i];
-                                                val.SMTPAddress = val.EMailAddress;
-                                                SelectedRecipients[i] = val;
+                                                var selectedRecipient = SelectedRecipients[i];
+                                                selectedRecipient.SMTPAddress = selectedRecipient.EMailAddress;
+                                                SelectedRecipients[i] = selectedRecipient;
                                             }
                                             else if (SelectedRecipients[i].AddressType.Equals("EX", StringComparison.InvariantCultureIgnoreCase))
                                             {
-                                                var val = SelectedRecipients[i];
+                                                var selectedRecipient = SelectedRecipients[i];
                                                 Marshal.AddRef(pAdrBook);
-                                                val.SMTPAddress = getSMTPAddress10(SelectedRecipients[i].EMailAddress, pAdrBook);
-                                                SelectedRecipients[i] = val;
+                                                selectedRecipient.SMTPAddress = getSMTPAddress10(SelectedRecipients[i].EMailAddress, pAdrBook);
+                                                SelectedRecipients[i] = selectedRecipient;
                                             }
                                         }
                                         Marshal.Release(pAdrBook);
@@ -612,20 +611,16 @@ namespace ObroVik.AddIns.AutoBCC
             
             if (lppAdrList != IntPtr.Zero)
             {
-                string entryId = getStringEntryID((IntPtr)(lppAdrList));
                 ADRLIST adrList = (ADRLIST)Marshal.PtrToStructure(lppAdrList, typeof(ADRLIST));
                 if (adrList.cEntries > 0)
                 {
-                    int countAdrLists = Marshal.SizeOf(adrList.cEntries);
                     // ADRENTRY items start 4 bytes past the entry count. The address arithmetic
                     // uses ToInt32, so it depends on a 32-bit process.
                     IntPtr firstEntryAdr = new IntPtr(lppAdrList.ToInt32() + 4);
 
                     int iLength = Marshal.SizeOf(typeof(ADRENTRY));
-                    IntPtr p = new IntPtr();
                     SPropValue props = new SPropValue();
                     int iPropsLength = Marshal.SizeOf(typeof(SPropValue));
-                    IntPtr p1 = new IntPtr();
                     for (int i = 0; i < adrList.cEntries; i++)
                     {
                         string strEmailA = string.Empty;
@@ -636,8 +631,6 @@ namespace ObroVik.AddIns.AutoBCC
                         string strAddrTypeW = string.Empty;
                         uint recipientType = 0;
                         uint displayType = 0;
-                        byte[] bEntryID = new byte[24];
-                        IntPtr ptrEntryID = new IntPtr();
                         ADRENTRY adrEntry = (ADRENTRY)Marshal.PtrToStructure(
                             new IntPtr(firstEntryAdr.ToInt32() + iLength * i), typeof(ADRENTRY));
                         adxRecipient addr = new adxRecipient();
@@ -829,7 +822,7 @@ namespace ObroVik.AddIns.AutoBCC
                 Marshal.WriteInt32(pADRENTRY, count);
                 // This pointer moves forward by one ADRENTRY each time an entry is written, so
                 // entries are packed in the order of the input list.
-                IntPtr NumActiveTblsPointer = new IntPtr(pADRENTRY.ToInt32() + 4);
+                IntPtr nextEntryPointer = new IntPtr(pADRENTRY.ToInt32() + 4);
                 for (int i = 0; i < count; i++)
                 {
                     ADRENTRY addrEntry = addrEntryAddress(addreses[i]);
@@ -843,10 +836,8 @@ namespace ObroVik.AddIns.AutoBCC
                     {
                         if (adrBook.ResolveName(0, 0, null, adrListPtr) == 0)
                         {
-                            int d = Marshal.SizeOf(typeof(ADRENTRY));
-                            Marshal.StructureToPtr(addrEntry, NumActiveTblsPointer, true);
-                            int count1 = Marshal.SizeOf(typeof(ADRENTRY));
-                            NumActiveTblsPointer = new IntPtr(NumActiveTblsPointer.ToInt32() + Marshal.SizeOf(typeof(ADRENTRY)));
+                            Marshal.StructureToPtr(addrEntry, nextEntryPointer, true);
+                            nextEntryPointer = new IntPtr(nextEntryPointer.ToInt32() + Marshal.SizeOf(typeof(ADRENTRY)));
                             if (adrListPtr != IntPtr.Zero)
                             {
                                 Marshal.FreeHGlobal(adrListPtr);
@@ -872,9 +863,9 @@ namespace ObroVik.AddIns.AutoBCC
                         // uses OneOffAddress as the display name, so the recipient can still be
                         // shown.
                         addrEntry = addrEntryOneOffAddress(addreses[i]);
-                        Marshal.StructureToPtr(addrEntry, NumActiveTblsPointer, true);
-                        IntPtr p = new IntPtr(NumActiveTblsPointer.ToInt32() + Marshal.SizeOf(typeof(ADRENTRY)));
-                        NumActiveTblsPointer = p;
+                        Marshal.StructureToPtr(addrEntry, nextEntryPointer, true);
+                        IntPtr p = new IntPtr(nextEntryPointer.ToInt32() + Marshal.SizeOf(typeof(ADRENTRY)));
+                        nextEntryPointer = p;
                     }
                 }              
                 try
@@ -965,19 +956,19 @@ namespace ObroVik.AddIns.AutoBCC
                                             // The pointer is read as a 32-bit value, which matches
                                             // the 32-bit layout used throughout this class.
                                             IntPtr entryID = new IntPtr((int)(spv.Value >> 32));
-                                            int iii = adrBook.OpenEntry(cbEntryID, entryID, IntPtr.Zero, 0, out lpulObjType, out mailuserObj);
-                                            if ((iii == 0) && (MAPI.HrGetOneProp(mailuserObj, 2148470814u, out pPropVal) == 0))
+                                            int openEntryResult = adrBook.OpenEntry(cbEntryID, entryID, IntPtr.Zero, 0, out lpulObjType, out mailuserObj);
+                                            if ((openEntryResult == 0) && (MAPI.HrGetOneProp(mailuserObj, 2148470814u, out pPropVal) == 0))
                                             {
-                                                IntPtr val = IntPtr.Zero;
-                                                SPropValue val2 = (SPropValue)Marshal.PtrToStructure(pPropVal, typeof(SPropValue));
+                                                IntPtr proxyAddressArray = IntPtr.Zero;
+                                                SPropValue proxyAddressesProp = (SPropValue)Marshal.PtrToStructure(pPropVal, typeof(SPropValue));
                                                 // A multi-valued string property is laid out the
                                                 // same way: the value count is in the low half and
                                                 // the pointer to an array of 4-byte string pointers
                                                 // is in the high half.
-                                                int cValues = (int)(val2.Value & 0xFFFFFFFF); val = new IntPtr((int)(val2.Value >> 32));
+                                                int cValues = (int)(proxyAddressesProp.Value & 0xFFFFFFFF); proxyAddressArray = new IntPtr((int)(proxyAddressesProp.Value >> 32));
                                                 for (int ii = 0; ii < cValues; ii++)
                                                 {
-                                                    result = Marshal.PtrToStringAnsi(new IntPtr(Marshal.ReadInt32(new IntPtr(val.ToInt32() + 4 * ii))));
+                                                    result = Marshal.PtrToStringAnsi(new IntPtr(Marshal.ReadInt32(new IntPtr(proxyAddressArray.ToInt32() + 4 * ii))));
                                                     if (result.IndexOf("SMTP:") == 0)
                                                     {
                                                         result = result.Substring(5, result.Length - 5);

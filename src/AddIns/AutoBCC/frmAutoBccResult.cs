@@ -127,7 +127,7 @@ namespace ObroVik.AddIns.AutoBCC {
       if (!System.String.IsNullOrEmpty(this.valueCc)) {
         this.labelCcCaption.Text = ObroVik.AddIns.AutoBCC.Localization.ui.labelCC;
         this.labelCcValue.Text = System.String.Format("CC:  {0}", this.valueCc);
-        bool oneLine = false;
+        bool ccTwoLines = false;
 
         // A CC text that does not fit in one line gets a 34-pixel label, which is two lines at 96
         // DPI. The flag then pushes the BCC row down to 61 instead of 41 so the rows do not
@@ -137,7 +137,7 @@ namespace ObroVik.AddIns.AutoBCC {
             ObroVik.AddIns.Common.DPIUtils.GetDPISize(34, this.DPI));
 
           // Expanded to include two lines, BCC will move down
-          oneLine = true;
+          ccTwoLines = true;
         } else {
           this.labelCcValue.Size = new System.Drawing.Size(ObroVik.AddIns.Common.DPIUtils.GetDPISize(385, this.DPI), 
             ObroVik.AddIns.Common.DPIUtils.GetDPISize(15, this.DPI));
@@ -150,7 +150,7 @@ namespace ObroVik.AddIns.AutoBCC {
           this.labelBccCaption.Text = ObroVik.AddIns.AutoBCC.Localization.ui.labelBCC;
           this.labelBccValue.Text = System.String.Format("BCC:  {0}", this.valueBcc);
 
-          if (oneLine) {
+          if (ccTwoLines) {
             // CC needs both lines, BCC moves down
             this.labelBccValue.Location = new System.Drawing.Point(ObroVik.AddIns.Common.DPIUtils.GetDPISize(9, this.DPI), 
               ObroVik.AddIns.Common.DPIUtils.GetDPISize(61, this.DPI));
