@@ -33,7 +33,7 @@ namespace ObroVik.AddIns.AutoBCC.Classes
         {
             Clear();
             int version = (int)adxOutlookUtils.Application.appVersion;
-            string profilesKey = version >= 15
+            string profilesKey = version >= (int)OutlookVersion.OUTLOOK_2013
                 ? string.Format(@"Software\Microsoft\Office\{0}.0\Outlook\Profiles", version)
                 : @"Software\Microsoft\Windows NT\CurrentVersion\Windows Messaging Subsystem\Profiles";
             using (RegistryKey accountsKey = Registry.CurrentUser.OpenSubKey(string.Format(@"{0}\{1}\{2}", profilesKey, profileName, AccountsKey), false))

@@ -68,12 +68,12 @@ namespace ObroVik.AddIns.AutoBCC.Classes
         public void SetEMailAddressExchange(string value)
         {
             //Это адрес типа /O=ORG/OU=GROUP/CN=RECIPIENTS/CN=USER
-            int ContaExc_SepPos = value.IndexOf("/O=", StringComparison.CurrentCultureIgnoreCase);
+            int exchangeIndex = value.IndexOf("/O=", StringComparison.CurrentCultureIgnoreCase);
             // Keeps the text from "/O=" on, ignoring case, e.g. "EX:/o=Org/cn=U" gives
             // "/o=Org/cn=U"; without it EMailAddress is unchanged.
-            if (ContaExc_SepPos >= 0)
+            if (exchangeIndex >= 0)
             {
-                EMailAddress = value.Substring(ContaExc_SepPos);
+                EMailAddress = value.Substring(exchangeIndex);
             }
         }
 

@@ -74,7 +74,7 @@ namespace ObroVik.AddIns.AutoBCC.Classes
                     adxRecipients = mi.Recipients;
 
                     // Count is read once, so the loop bound is fixed when it starts.
-                    for (int i = this.Count, recipientIndex = 0; recipientIndex < i; recipientIndex++  )
+                    for (int recipientCount = this.Count, recipientIndex = 0; recipientIndex < recipientCount; recipientIndex++  )
                     {
                         adxRecipient v = this[recipientIndex];
                         bool recipientResolved = false;
@@ -397,8 +397,8 @@ namespace ObroVik.AddIns.AutoBCC.Classes
                 if (State == RuleStateValues.rsAll)
                     return true;
                 
-                var mailItemInfoToRecipientEntryIDs = RecipientUtils.GetAddresses(mailItemInfo.RecipientsTO);
-                var mailItemInfoCCRecipientEntryIDs = RecipientUtils.GetAddresses(mailItemInfo.RecipientsCC);
+                var toAddresses = RecipientUtils.GetAddresses(mailItemInfo.RecipientsTO);
+                var ccAddresses = RecipientUtils.GetAddresses(mailItemInfo.RecipientsCC);
 
                 
                 // If one address (ignoring case) appears in both IfTo and IfCC, the To and Cc
@@ -434,8 +434,8 @@ namespace ObroVik.AddIns.AutoBCC.Classes
                                 (validStrings(IfAttachment, mailItemInfo.AttachmentNames) || 
                                 (mailItemInfo.AttachmentNames.Count > 0 && 
                                         IfAttachment.IndexOf("*") >= 0)) && 
-                                (validStrings(IfTo, mailItemInfoToRecipientEntryIDs) ||
-                                 validStrings(IfCC, mailItemInfoCCRecipientEntryIDs)) &&
+                                (validStrings(IfTo, toAddresses) ||
+                                 validStrings(IfCC, ccAddresses)) &&
                                 (validString(IfFrom, mailItemInfo.SenderRepresentingEmailAddress) ||
                                  validString(IfFrom, mailItemInfo.SenderRepresentingName));
                 }
@@ -446,8 +446,8 @@ namespace ObroVik.AddIns.AutoBCC.Classes
                                 (validStrings(IfAttachment, mailItemInfo.AttachmentNames) || 
                                 (mailItemInfo.AttachmentNames.Count > 0 && 
                                         IfAttachment.IndexOf("*") >= 0)) && 
-                                validStrings(IfTo, mailItemInfoToRecipientEntryIDs) &&
-                                validStrings(IfCC, mailItemInfoCCRecipientEntryIDs) &&
+                                validStrings(IfTo, toAddresses) &&
+                                validStrings(IfCC, ccAddresses) &&
                                 (validString(IfFrom, mailItemInfo.SenderRepresentingEmailAddress) ||
                                  validString(IfFrom, mailItemInfo.SenderRepresentingName));
 
@@ -473,16 +473,16 @@ namespace ObroVik.AddIns.AutoBCC.Classes
                 }
                 if(foundExMatch)
                 {
-                    validExStrings(ExceptTo, mailItemInfoToRecipientEntryIDs);
-                    validExStrings(ExceptCC, mailItemInfoCCRecipientEntryIDs);
+                    validExStrings(ExceptTo, toAddresses);
+                    validExStrings(ExceptCC, ccAddresses);
 
                     validEx = validExAccount(ExceptAccounts, mailItemInfo.SendUsingAccount) ||
                             validExString(ExceptSubject, mailItemInfo.Subject) || 
                             validExStrings(ExceptAttachment, mailItemInfo.AttachmentNames) || 
                             (mailItemInfo.AttachmentNames.Count > 0 && 
                                 ExceptAttachment.IndexOf("*") >= 0) || 
-                            validExStrings(ExceptTo, mailItemInfoToRecipientEntryIDs) || 
-                            validExStrings(ExceptCC, mailItemInfoCCRecipientEntryIDs) ||
+                            validExStrings(ExceptTo, toAddresses) || 
+                            validExStrings(ExceptCC, ccAddresses) ||
                             validExString(ExceptFrom, mailItemInfo.SenderRepresentingEmailAddress) ||
                             validExString(ExceptFrom, mailItemInfo.SenderRepresentingName); 
                                     
@@ -494,8 +494,8 @@ namespace ObroVik.AddIns.AutoBCC.Classes
                             validExStrings(ExceptAttachment, mailItemInfo.AttachmentNames) || 
                             (mailItemInfo.AttachmentNames.Count > 0 && 
                                 ExceptAttachment.IndexOf("*") >= 0) || 
-                            validExStrings(ExceptTo, mailItemInfoToRecipientEntryIDs) || 
-                            validExStrings(ExceptCC, mailItemInfoCCRecipientEntryIDs) ||
+                            validExStrings(ExceptTo, toAddresses) || 
+                            validExStrings(ExceptCC, ccAddresses) ||
                             validExString(ExceptFrom, mailItemInfo.SenderRepresentingEmailAddress) ||
                             validExString(ExceptFrom, mailItemInfo.SenderRepresentingName); 
                 }

@@ -405,9 +405,9 @@ namespace ObroVik.AddIns.AutoBCC.Classes
 				recipient.AddressType = addressEntryNode["Type"].InnerText;
 			}
 			else {
-				string value2 = recipientNode["Address"].InnerText;
+				string addressLine = recipientNode["Address"].InnerText;
 
-				recipient.ParseAddressLine(value2);
+				recipient.ParseAddressLine(addressLine);
 			}
 
 			return recipient;
