@@ -86,9 +86,9 @@ namespace ObroVik.AddIns.AutoBCC.Forms
             // selected. Empty addresses are dropped by AddListItem.
             if (AWasClosedByDblClck && AddressBook.SelectedRecipients.Count > 0)
             {
-                foreach (var FR in AddressBook.SelectedRecipients)
+                foreach (var recipient in AddressBook.SelectedRecipients)
                 {
-                    AddListItem(FR.EMailAddress);
+                    AddListItem(recipient.EMailAddress);
                 }
 
                 dialogTemplate.btnOk.Enabled = true;

@@ -122,11 +122,11 @@ namespace ObroVik.AddIns.AutoBCC.Forms
             if (isShowRecipient && addressBook.SelectedRecipients.Count > 0)
             {
                 //Add the selected addresses to the list
-                foreach (adxRecipient rc in addressBook.SelectedRecipients)
+                foreach (adxRecipient recipient in addressBook.SelectedRecipients)
                 {
                     // Each selected recipient adds one item by its SMTP address, with no check
                     // here for duplicates or empty addresses.
-                    AddListItem(rc.SMTPAddress);
+                    AddListItem(recipient.SMTPAddress);
                 }
 
                 // Adding addresses always enables OK here, even if NonEmptyOutputList had kept it

@@ -91,28 +91,28 @@ namespace ObroVik.AddIns.AutoBCC.Forms
         /// </summary>
         private void SetCheckedItems(List<MailAccount> lstAccounts)
         {
-            string strI2 = string.Empty;
+            string savedAccountName = string.Empty;
             for (int i = 0; i < lstAccounts.Count; i++)
             {
                 for (int ii = 0; ii < AccountsListBox.Items.Count; ii++)
                 {
-                    // A saved account with an empty name keeps strI2 from the previous account, so
+                    // A saved account with an empty name keeps savedAccountName from the previous account, so
                     // it may match the wrong item.
                     if (lstAccounts[i].AccountNameLong != "")
                     {
-                        strI2 = lstAccounts[i].AccountNameLong;
+                        savedAccountName = lstAccounts[i].AccountNameLong;
                     }
-                    string strS = string.Empty;
+                    string itemAccountName = string.Empty;
                     if (AccountsListBox.Items[ii].ToString().IndexOf(" (default)") > 0)
                     {
-                        strS = AccountsListBox.Items[ii].ToString().Substring(0,
+                        itemAccountName = AccountsListBox.Items[ii].ToString().Substring(0,
                             AccountsListBox.Items[ii].ToString().IndexOf(" (default)"));
                     }
                     else
                     {
-                        strS = AccountsListBox.Items[ii].ToString();
+                        itemAccountName = AccountsListBox.Items[ii].ToString();
                     }
-                    if (strI2 == strS)
+                    if (savedAccountName == itemAccountName)
                         AccountsListBox.SetItemChecked(ii, true);
                 }
             }

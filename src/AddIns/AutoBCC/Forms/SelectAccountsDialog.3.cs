@@ -21,14 +21,14 @@ namespace ObroVik.Addins.AutoBCC.Forms
         public static bool Execute(List<MailAccount> InOutAccounts)
         {
             bool result = false;
-            SelectAccountsDialog selectProfileDialog = new SelectAccountsDialog(InOutAccounts);
+            SelectAccountsDialog dialog = new SelectAccountsDialog(InOutAccounts);
             try
             {
-                result = selectProfileDialog.ShowDialog() == DialogResult.OK;
+                result = dialog.ShowDialog() == DialogResult.OK;
             }
             finally
             {
-                selectProfileDialog = null;
+                dialog = null;
             }
 
             return result;
@@ -223,14 +223,14 @@ namespace ObroVik.Addins.AutoBCC.Forms
         /// </summary>
         private void SetCheckedItems(List<MailAccount> lstAccounts)
         {
-            string AN = string.Empty;
+            string savedAccountName = string.Empty;
 
             for (int i = 0; i < lstAccounts.Count; i++)
             {
                 for (int j = 0; j < AccountsListBox.Items.Count; j++)
                 {
                     if (lstAccounts[i].AccountNameLong != "")
-                        AN = lstAccounts[i].AccountNameLong;
+                        savedAccountName = lstAccounts[i].AccountNameLong;
                     
                     string accountNameLong = string.Empty;
                     // Strips the " (default)" suffix so a default account's item compares equal to
@@ -244,7 +244,7 @@ namespace ObroVik.Addins.AutoBCC.Forms
                         accountNameLong = AccountsListBox.Items[j].ToString();
                     }
                     
-                    if ((AN == accountNameLong))
+                    if ((savedAccountName == accountNameLong))
                     {
                         AccountsListBox.SetItemChecked(j, true);
                     }
@@ -259,7 +259,7 @@ namespace ObroVik.Addins.AutoBCC.Forms
 
         private void CopyCheckedItemsToList(List<MailAccount> accountList)
         {
-            MailAccount TM = null;
+            MailAccount account = null;
             // Cleared first so that afterwards the caller's list holds exactly the ticked
             // accounts, in list-box order.
             accountList.Clear();
@@ -270,9 +270,9 @@ namespace ObroVik.Addins.AutoBCC.Forms
                     {
                         // Copies through Assign, so the caller's list does not share MailAccount
                         // objects with the list box.
-                        TM = new MailAccount();
-                        TM.Assign(item.Value as MailAccount);
-                        accountList.Add(TM);
+                        account = new MailAccount();
+                        account.Assign(item.Value as MailAccount);
+                        accountList.Add(account);
                     }
             }
         }

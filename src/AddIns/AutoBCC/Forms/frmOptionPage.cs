@@ -678,10 +678,10 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
         private LinkLabel AddLinkLabel(string TextBeforeLink, string LinkText, Point Location)
         {
             int linkStartPos = TextBeforeLink.Length;
-            string WWholeText = TextBeforeLink + LinkText;
+            string wholeText = TextBeforeLink + LinkText;
             LinkLabel linkLabel = new LinkLabel();
             linkLabel.BackColor = Color.Transparent;
-            linkLabel.Text = WWholeText;
+            linkLabel.Text = wholeText;
             linkLabel.AutoSize = true;
             linkLabel.LinkArea = new LinkArea(linkStartPos, LinkText.Length);
             linkLabel.Location = Location;
@@ -985,18 +985,18 @@ namespace ObroVik.AddIns.AutoBCC.Forms {
             bool ResEdit = false;
             if (prop.DataValues is Rule.ConditionAddressList)
             {
-                Rule.ConditionAddressList da = prop.DataValues as Rule.ConditionAddressList;
-                ResEdit = AddressListEditDialog.Execute(prop.ListName, da, da, true);
+                Rule.ConditionAddressList addressList = prop.DataValues as Rule.ConditionAddressList;
+                ResEdit = AddressListEditDialog.Execute(prop.ListName, addressList, addressList, true);
             }
             else if (prop.DataValues is ValueList)
             {
-                ValueList da = prop.DataValues as ValueList;
-                ResEdit = ListEditDialog.Execute(prop.ListName, da, da, true);
+                ValueList valueList = prop.DataValues as ValueList;
+                ResEdit = ListEditDialog.Execute(prop.ListName, valueList, valueList, true);
             }
             else if (prop.DataValues is List<MailAccount>)
             {
-                MailAccounts da = prop.DataValues as MailAccounts;
-                ResEdit = selectAccountsDialog.Execute(da);
+                MailAccounts accounts = prop.DataValues as MailAccounts;
+                ResEdit = selectAccountsDialog.Execute(accounts);
             }
             if (ResEdit)
             {

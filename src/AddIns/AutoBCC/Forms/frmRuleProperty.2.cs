@@ -1309,8 +1309,8 @@ namespace ObroVik.Addins.AutoBCC.Forms
                 }
                 // Recipient type 2 goes to CC and 3 to BCC; recipients of any other type are left
                 // out of the rule.
-                _rule.AddressCC.Assign(lstRecipient.FindAll(delegate(adxRecipient item) { return item.RecipientType == 2; }));
-                _rule.AddressBCC.Assign(lstRecipient.FindAll(delegate(adxRecipient item) { return item.RecipientType == 3; }));
+                _rule.AddressCC.Assign(lstRecipient.FindAll(delegate(adxRecipient item) { return item.RecipientType == ObroVik.AddIns.Common.OL.OlMailRecipientType.olCC; }));
+                _rule.AddressBCC.Assign(lstRecipient.FindAll(delegate(adxRecipient item) { return item.RecipientType == ObroVik.AddIns.Common.OL.OlMailRecipientType.olBCC; }));
                 RefreshMemRecipients();
             }
         }

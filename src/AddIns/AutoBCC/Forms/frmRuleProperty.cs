@@ -831,17 +831,17 @@ namespace ObroVik.AddIns.AutoBCC.Forms
 		{
 			string leftString = linkControl.Text.Substring( 0, linkControl.LinkArea.Start );
 			string linkString = linkControl.Text.Substring( linkControl.LinkArea.Start, linkControl.LinkArea.Length );
-			Graphics tmpG = this.CreateGraphics();
-			SizeF leftStringSize = tmpG.MeasureString( leftString, linkControl.Font );
-			SizeF linkStringSize = tmpG.MeasureString( linkString, linkControl.Font );
-			tmpG.Dispose();
+			Graphics graphics = this.CreateGraphics();
+			SizeF leftStringSize = graphics.MeasureString( leftString, linkControl.Font );
+			SizeF linkStringSize = graphics.MeasureString( linkString, linkControl.Font );
+			graphics.Dispose();
 			return new Rectangle( Convert.ToInt32( leftStringSize.Width ), 0, Convert.ToInt32( linkStringSize.Width ), Convert.ToInt32( linkControl.Height ) );
 		}
 		
 		private void onLinkLabelClicked( object sender, EventArgs e )
 		{
-			ConditionControlsGroup conControlGR = (sender as LinkLabel).Tag as ConditionControlsGroup;
-			if( conControlGR == null)
+			ConditionControlsGroup conditionGroup = (sender as LinkLabel).Tag as ConditionControlsGroup;
+			if( conditionGroup == null)
 			{
 				return;
 			}
@@ -852,7 +852,7 @@ namespace ObroVik.AddIns.AutoBCC.Forms
 			Point conLinkClickPosition = ((MouseEventArgs)e).Location;
 			if( !getLinkRect(sender as LinkLabel).Contains(conLinkClickPosition) )
 			{
-				conControlGR.Checkbox.Checked = !conControlGR.Checkbox.Checked;
+				conditionGroup.Checkbox.Checked = !conditionGroup.Checkbox.Checked;
 				return;
 			}
 

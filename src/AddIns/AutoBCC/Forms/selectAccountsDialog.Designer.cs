@@ -289,18 +289,18 @@ namespace ObroVik.AddIns.AutoBCC.Forms
     public static bool Execute(System.Collections.Generic.List<ObroVik.AddIns.AutoBCC.Classes.MailAccount> _inOutAccounts)
     {
       bool bReturnValue = false;
-      selectAccountsDialog fs = new selectAccountsDialog(_inOutAccounts);
+      selectAccountsDialog dialog = new selectAccountsDialog(_inOutAccounts);
 
       try
       {
-        bReturnValue = fs.ShowDialogEx(null) == System.Windows.Forms.DialogResult.OK;
+        bReturnValue = dialog.ShowDialogEx(null) == System.Windows.Forms.DialogResult.OK;
       }
       finally
       {
-        if (fs != null)
+        if (dialog != null)
         {
-          fs.Dispose();
-          fs = null;
+          dialog.Dispose();
+          dialog = null;
         }
       }
       return bReturnValue;
@@ -436,25 +436,25 @@ namespace ObroVik.AddIns.AutoBCC.Forms
     {
       try
       {
-        string tmp = string.Empty;
+        string savedAccountName = string.Empty;
         for (int i = 0; i < lstAccounts.Count; i++)
         {
           for (int j = 0; j < treeViewAcc.Nodes.Count; j++)
           {
             if (lstAccounts[i].AccountName != "")
             {
-              tmp = lstAccounts[i].AccountName;
+              savedAccountName = lstAccounts[i].AccountName;
             }
-            string temp = string.Empty;
+            string nodeAccountName = string.Empty;
             if (treeViewAcc.Nodes[j].GetValue(treeViewColumnAccount).ToString().IndexOf(" (default)") > 0)
             {
-              temp = treeViewAcc.Nodes[j].GetValue(treeViewColumnAccount).ToString().Substring(0, treeViewAcc.Nodes[j].GetValue(treeViewColumnAccount).ToString().IndexOf(" (default)"));
+              nodeAccountName = treeViewAcc.Nodes[j].GetValue(treeViewColumnAccount).ToString().Substring(0, treeViewAcc.Nodes[j].GetValue(treeViewColumnAccount).ToString().IndexOf(" (default)"));
             }
             else
             {
-              temp = treeViewAcc.Nodes[j].GetValue(treeViewColumnAccount).ToString();
+              nodeAccountName = treeViewAcc.Nodes[j].GetValue(treeViewColumnAccount).ToString();
             }
-            if (tmp == temp)
+            if (savedAccountName == nodeAccountName)
             {
               treeViewAcc.Nodes[j].SetValue(treeViewColumnCheck, true);
             }
