@@ -43,7 +43,7 @@ namespace ObroVik.AddIns.Common
         {
             // Scales a 96-DPI design size to the current DPI. For example, 20 at 144 DPI becomes
             // 30. Convert.ToInt32 rounds half to even, so 5 at 120 DPI (6.25) becomes 6.
-            float floatSize = (float)baseSize * ((float)DPI / 96);
+            float floatSize = (float)baseSize * (DPI / 96);
             return Convert.ToInt32(floatSize);
         }
 
@@ -59,7 +59,7 @@ namespace ObroVik.AddIns.Common
         public static int GetReverseSizeFromDpiInt(int baseSize)
         {
             // The inverse of GetSizeFromDpiInt. For example, 30 at 144 DPI becomes 20.
-            float floatSize = (float)baseSize * (96 / (float)DPI);
+            float floatSize = (float)baseSize * (96 / DPI);
             return Convert.ToInt32(floatSize);
         }
 
@@ -289,15 +289,15 @@ namespace ObroVik.AddIns.Common
         {
             if (Environment.OSVersion.Version.Major == 5)//XP
             {
-                List<Control> al = getAllControls(container);
-                al.ForEach(decreaseFont);
+                List<Control> controls = getAllControls(container);
+                controls.ForEach(decreaseFont);
             }
         }
 
-        private static void decreaseFont(Control k)
+        private static void decreaseFont(Control control)
         {
-            if (k.GetType().FullName != "DevExpress.XtraEditors.SimpleButton")
-                k.Font = new Font(k.Font.Name, k.Font.Size - 1);
+            if (control.GetType().FullName != "DevExpress.XtraEditors.SimpleButton")
+                control.Font = new Font(control.Font.Name, control.Font.Size - 1);
             
         }
 

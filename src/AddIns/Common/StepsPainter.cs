@@ -34,7 +34,7 @@ namespace ObroVik.AddIns.Common
         /// </summary>
         public StepsPainter(Control userControl, int intHaderLineStep, int intSteps, bool isHeaderLineVisible = true)
         {
-            this.lineSpaces = (int)DPIUtils.GetSizeFromDpiInt(lineSpaces);
+            this.lineSpaces = DPIUtils.GetSizeFromDpiInt(lineSpaces);
             this.intHaderLineStep = intHaderLineStep;
             this.intSteps = intSteps;
             this.boHeaderLineVisible = isHeaderLineVisible;
@@ -99,7 +99,7 @@ namespace ObroVik.AddIns.Common
 
         private void UpdateDPI()
         {
-            this.headerHeight = (int)DPIUtils.GetSizeFromDpiInt(this.headerHeight);
+            this.headerHeight = DPIUtils.GetSizeFromDpiInt(this.headerHeight);
         }
 
         public void OnPaint(PaintEventArgs e)

@@ -50,24 +50,24 @@ namespace ObroVik.Addins.Common
         /// </summary>
         public static object GetActiveOleObject(string progID)
         {
-            object oOutlookApp = null;
+            object activeObject = null;
             try
             {
-                oOutlookApp = Marshal.GetActiveObject(progID);
+                activeObject = Marshal.GetActiveObject(progID);
             }
             catch (COMException ex)
             {
                 //no running instance of app
                 if (unchecked((int)0x800401E3) == ex.ErrorCode)
                 {
-                    oOutlookApp = null;
+                    activeObject = null;
                 }
                 else
                 {
                     throw;
                 }
             }
-            return oOutlookApp;
+            return activeObject;
         }
     }
 

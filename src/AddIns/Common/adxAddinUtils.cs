@@ -90,12 +90,12 @@ namespace ObroVik.AddIns.Common
             bool boEnableShortcuts = true;
             
             string strRegistryKeyPath = AAddinModule.RegistryKey + "\\Controls";
-            RegistryKey programs = Registry.CurrentUser;
-            using (RegistryKey environment = programs.OpenSubKey(strRegistryKeyPath, false))
+            RegistryKey currentUserKey = Registry.CurrentUser;
+            using (RegistryKey controlsKey = currentUserKey.OpenSubKey(strRegistryKeyPath, false))
             {
-                if (environment != null)
+                if (controlsKey != null)
                 {
-                    object value = environment.GetValue("EnableShortCuts", boEnableShortcuts);
+                    object value = controlsKey.GetValue("EnableShortCuts", boEnableShortcuts);
                     int intValue;
                     boEnableShortcuts = (value is string && int.TryParse((string)value, out intValue)) ? intValue != 0 : Convert.ToBoolean(value, CultureInfo.InvariantCulture);
                 }

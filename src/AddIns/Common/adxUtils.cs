@@ -15,7 +15,7 @@ namespace ObroVik.AddIns.Common
     public static class adxUtils
     {
         // https://stackoverflow.com/questions/138043/tooltip-doesnt-appear-when-showing-it-there-is-more-than-one-control
-        public static void Fix9728ToShowToolTip(Control control)
+        public static void FixToShowToolTip(Control control)
         {
             Type t = control.GetType();
             t.InvokeMember("SetState", BindingFlags.Instance | BindingFlags.InvokeMethod | BindingFlags.NonPublic, null, control, new object[] { 1 << 19, false });
@@ -25,7 +25,7 @@ namespace ObroVik.AddIns.Common
         /// Shows a single-space tip on the window and hides it at once, so nothing stays visible
         /// after the call.
         /// </summary>
-        public static void Fix8231(ToolTip toolTip, IWin32Window w)
+        public static void PrimeToolTip(ToolTip toolTip, IWin32Window w)
         {
             toolTip.Show(" ", w);
             toolTip.Hide(w);

@@ -144,7 +144,7 @@ namespace ObroVik.AddIns.Common.OL
                     IntPtr ptrSRowSet = Marshal.AllocHGlobal(16);
                     IntPtr ptrSRestriction = Marshal.AllocHGlobal(16);
                     //0x3001001E = PR_DISPLAY_NAME
-                    Marshal.WriteInt32(ptrSRestriction, 0x3001001E);
+                    Marshal.WriteInt32(ptrSRestriction, (int)MAPI.MAPI.CONSTANTS.PR_DISPLAY_NAME_A);
                     Marshal.WriteInt32(new System.IntPtr(ptrSRestriction.ToInt32() + 4), 0);
                     // The unmanaged name string must stay allocated until ResolveName returns, so
                     // it is freed only in the inner finally block.
@@ -272,12 +272,12 @@ namespace ObroVik.AddIns.Common.OL
                     try
                     {
                         MAPI.MAPI.IMAPISession iSession = null;
-                        object o1 = Marshal.GetObjectForIUnknown(ptrMAPISession);
-                        if (o1 != null)
+                        object sessionObject = Marshal.GetObjectForIUnknown(ptrMAPISession);
+                        if (sessionObject != null)
                         {
                             try
                             {
-                                iSession = o1 as MAPI.MAPI.IMAPISession;
+                                iSession = sessionObject as MAPI.MAPI.IMAPISession;
                                 if (iSession != null)
                                 {
                                     IntPtr ipOpenedAddrBook = IntPtr.Zero;
@@ -286,13 +286,13 @@ namespace ObroVik.AddIns.Common.OL
                                     {
                                         try
                                         {
-                                            object o2 = Marshal.GetObjectForIUnknown(ipOpenedAddrBook);
-                                            if (o2 != null)
+                                            object addrBookObject = Marshal.GetObjectForIUnknown(ipOpenedAddrBook);
+                                            if (addrBookObject != null)
                                             {
                                                 // The returned RCW keeps its own reference, so
                                                 // releasing the raw pointer in finally does not
                                                 // invalidate the returned object.
-                                                return o2 as MAPI.MAPI.IAddrBook;
+                                                return addrBookObject as MAPI.MAPI.IAddrBook;
                                             }
                                         }
                                         finally
@@ -304,7 +304,7 @@ namespace ObroVik.AddIns.Common.OL
                             }
                             finally
                             {
-                                ObroVik.AddIns.Common.adxUtils.ReleaseComObject(o1);
+                                ObroVik.AddIns.Common.adxUtils.ReleaseComObject(sessionObject);
                             }
                         }
                     }

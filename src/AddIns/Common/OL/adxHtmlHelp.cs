@@ -38,8 +38,8 @@ namespace ObroVik.AddIns.Common.OL
             int count = res.Count;
             if (count == 1)
             {
-                var helpFileFormatted2 = string.Format(helpFileFormatted, urlHostVersion);
-                return helpFileFormatted2;
+                var helpFileWithHostVersion = string.Format(helpFileFormatted, urlHostVersion);
+                return helpFileWithHostVersion;
             }
 
             return helpFileFormatted;

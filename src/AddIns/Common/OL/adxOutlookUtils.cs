@@ -170,7 +170,7 @@ namespace ObroVik.AddIns.Common.OL
 
             // Bitness is read from the registry only from major version 14 on; earlier versions
             // are always reported as 32-bit.
-            if ((int)this._appVersion >= 14)
+            if ((int)this._appVersion >= (int)OutlookVersion.OUTLOOK_2010)
             {
                 // The key path uses the major number, such as "14.0". With no key, bits stays
                 // empty and Is64bit is false.
