@@ -131,16 +131,16 @@ namespace ObroVik.AddIns.Forms
                 switch (icon)
                 {
                     case MessageBoxIcon.Exclamation:
-                        frm.pictureBoxImage.Image = (Image)Common.DPIImages.Warning;
+                        frm.pictureBoxImage.Image = Common.DPIImages.Warning;
                         break;
                     case MessageBoxIcon.Asterisk:
-                        frm.pictureBoxImage.Image = (Image)Common.DPIImages.Informer;
+                        frm.pictureBoxImage.Image = Common.DPIImages.Informer;
                         break;
                     case MessageBoxIcon.Hand:
-                        frm.pictureBoxImage.Image = (Image)Common.DPIImages.Error;
+                        frm.pictureBoxImage.Image = Common.DPIImages.Error;
                         break;
                     case MessageBoxIcon.Question:
-                        frm.pictureBoxImage.Image = (Image)Common.DPIImages.Question;
+                        frm.pictureBoxImage.Image = Common.DPIImages.Question;
                         break;
                     default:
                         // With no icon, the text moves left into the icon's place. Its size stays

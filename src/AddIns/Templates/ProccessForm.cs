@@ -121,7 +121,7 @@ namespace ObroVik.AddIns.Templates {
 			if ( key == Keys.Escape )
 				// set cancel flag
 				cancel = true;
-       		return (int)0;
+       		return 0;
 		}
 
         public static DialogResult DialogExecute(

@@ -65,7 +65,7 @@ namespace ObroVik.AddIns.Templates.CustomControls {
                 if (result == null) {
                     return defaultVal;
                 } else
-                    return (object)result;
+                    return result;
             } finally {
                 if (key != null) key.Close();
                 key = null;

@@ -64,13 +64,13 @@ namespace ObroVik.AddIns.Templates.CustomControls {
             set {
                 // The previous and new rows are both repainted so the tick moves. This setter does
                 // not raise OnSelectedItemChanged.
-                var bad = this.selectedItem;
+                var previousItem = this.selectedItem;
                 this.selectedItem = value;
 
-                if (bad != null && Items != null && Items.Contains(bad)) {
-                    var badIndex = Items.IndexOf(bad);
-                    if (badIndex >= 0 && badIndex < this.view.Rows.Count) {
-                        this.view.InvalidateRow(badIndex);
+                if (previousItem != null && Items != null && Items.Contains(previousItem)) {
+                    var previousIndex = Items.IndexOf(previousItem);
+                    if (previousIndex >= 0 && previousIndex < this.view.Rows.Count) {
+                        this.view.InvalidateRow(previousIndex);
                     }
                 }
 
@@ -133,11 +133,11 @@ namespace ObroVik.AddIns.Templates.CustomControls {
                 if (this._highlightedRowIndex == value)
                     return;
 
-                var badHighlightedRowIndex = this._highlightedRowIndex;
+                var previousHighlightedRowIndex = this._highlightedRowIndex;
                 this._highlightedRowIndex = value;
 
-                if (badHighlightedRowIndex >= 0 && badHighlightedRowIndex < this.view.Rows.Count) {
-                    this.view.InvalidateRow(badHighlightedRowIndex);
+                if (previousHighlightedRowIndex >= 0 && previousHighlightedRowIndex < this.view.Rows.Count) {
+                    this.view.InvalidateRow(previousHighlightedRowIndex);
                 }
 
                 if (this._highlightedRowIndex >= 0 && this._highlightedRowIndex < this.view.Rows.Count) {

@@ -20,29 +20,29 @@ namespace ObroVik.AddIns.Templates.CustomControls
                 // value, so concurrent subscriptions are not lost.
                 add
                 {
-                    EventHandler handler2;
-                    EventHandler tabChanged = this.tabChangedHandler;
+                    EventHandler previous;
+                    EventHandler current = this.tabChangedHandler;
                     do
                     {
-                        handler2 = tabChanged;
-                        EventHandler handler3 = (EventHandler) Delegate.Combine(handler2, value);
-                        tabChanged = Interlocked.CompareExchange<EventHandler>(ref this.tabChangedHandler, handler3, handler2);
+                        previous = current;
+                        EventHandler updated = (EventHandler) Delegate.Combine(previous, value);
+                        current = Interlocked.CompareExchange<EventHandler>(ref this.tabChangedHandler, updated, previous);
                     }
-                    while (tabChanged != handler2);
+                    while (current != previous);
                 }
                 // Same compare-and-swap retry as add, so a concurrent add or remove is not
                 // overwritten.
                 remove
                 {
-                    EventHandler handler2;
-                    EventHandler tabChanged = this.tabChangedHandler;
+                    EventHandler previous;
+                    EventHandler current = this.tabChangedHandler;
                     do
                     {
-                        handler2 = tabChanged;
-                        EventHandler handler3 = (EventHandler) Delegate.Remove(handler2, value);
-                        tabChanged = Interlocked.CompareExchange<EventHandler>(ref this.tabChangedHandler, handler3, handler2);
+                        previous = current;
+                        EventHandler updated = (EventHandler) Delegate.Remove(previous, value);
+                        current = Interlocked.CompareExchange<EventHandler>(ref this.tabChangedHandler, updated, previous);
                     }
-                    while (tabChanged != handler2);
+                    while (current != previous);
                 }
             }
             [Description("Tab Clicked Event"), Category("Custom")]
@@ -51,27 +51,27 @@ namespace ObroVik.AddIns.Templates.CustomControls
                 // Same compare-and-swap retry as TabChanged, applied to the click handler list.
                 add
                 {
-                    EventHandler handler2;
-                    EventHandler tabChanged = this.tabClickedHandler;
+                    EventHandler previous;
+                    EventHandler current = this.tabClickedHandler;
                     do
                     {
-                        handler2 = tabChanged;
-                        EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                        tabChanged = Interlocked.CompareExchange<EventHandler>(ref this.tabClickedHandler, handler3, handler2);
+                        previous = current;
+                        EventHandler updated = (EventHandler)Delegate.Combine(previous, value);
+                        current = Interlocked.CompareExchange<EventHandler>(ref this.tabClickedHandler, updated, previous);
                     }
-                    while (tabChanged != handler2);
+                    while (current != previous);
                 }
                 remove
                 {
-                    EventHandler handler2;
-                    EventHandler tabChanged = this.tabClickedHandler;
+                    EventHandler previous;
+                    EventHandler current = this.tabClickedHandler;
                     do
                     {
-                        handler2 = tabChanged;
-                        EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                        tabChanged = Interlocked.CompareExchange<EventHandler>(ref this.tabClickedHandler, handler3, handler2);
+                        previous = current;
+                        EventHandler updated = (EventHandler)Delegate.Remove(previous, value);
+                        current = Interlocked.CompareExchange<EventHandler>(ref this.tabClickedHandler, updated, previous);
                     }
-                    while (tabChanged != handler2);
+                    while (current != previous);
                 }
             }
         #endregion
@@ -620,9 +620,9 @@ namespace ObroVik.AddIns.Templates.CustomControls
                     }
                     else if (i == mouseOverIndex)
                     {
-                        Color hideOverTabFontColor = CustomTabsUtils.GetHighlightedTabFontColor(this.Style, Color.Transparent);
-                        if (hideOverTabFontColor != Color.Transparent)
-                            fontColor = hideOverTabFontColor;
+                        Color highlightedTabFontColor = CustomTabsUtils.GetHighlightedTabFontColor(this.Style, Color.Transparent);
+                        if (highlightedTabFontColor != Color.Transparent)
+                            fontColor = highlightedTabFontColor;
                     }
 
                     Rectangle textRect = new Rectangle(tabRect.X, tabRect.Y, tabRect.Width, tabRect.Height - DPIUtils.GetSizeFromDpiInt(4));
