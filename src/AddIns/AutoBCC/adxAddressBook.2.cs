@@ -103,23 +103,6 @@ namespace ObroVik.Addins.AutoBCC
 		}
 		#endregion
 
-		#region Private: misc
-		/// <summary>
-		/// This reads the first 64 bytes at ptr and returns them as 128 lowercase hex characters.
-		/// </summary>
-		private string GetStringEntryID(IntPtr ptr)
-		{
-			string str = string.Empty;
-            byte i8;
-			for (int i=0; i<64; i++)
-			{
-				i8 = Marshal.ReadByte(new IntPtr(ptr.ToInt32()+i));
-				str += i8.ToString("x2");
-			}
-			return str;
-		}
-		#endregion 
-
 		#region Entry point for creating "Select Names" forms
 		public void ShowRecipientsDailog
 			(System.Collections.Generic.List<Addins.AutoBCC.Classes.adxRecipient> addreses, string sCaption,

@@ -70,18 +70,6 @@ namespace ObroVik.AddIns.AutoBCC
             
         }
 
-        private string getStringEntryID(IntPtr ptr)
-        {
-            string sRetVal = String.Empty;
-            byte bb = 0;
-            for (int i = 0; i < 64; i++)
-            {
-                bb = Marshal.ReadByte(new IntPtr(ptr.ToInt32() + i));
-                sRetVal += bb.ToString("x2");
-            }
-            return sRetVal;
-        }
-        
         /// <summary>
         /// The previous selection is cleared before either path runs. On any exception, the
         /// exception is logged and result stays false, so callers see a cancel.
