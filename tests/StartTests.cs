@@ -77,7 +77,8 @@ namespace AutoBCC.Tests
                 Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(key, false);
             }
 
-            var oldHost = TestHost.Connect(TestHost.LoadProfile("12.0.0.0"));
+            var oldHost = TestHost.Connect(TestHost.LoadProfile("12.0.6425.1000"));
+            Assert.Equal("SP2", ObroVik.AddIns.Common.OL.adxOutlookUtils.Application.ProductServicePack);
             var menu = oldHost.GetContainer().Components.OfType<ADXOlExplorerMainMenu>().Single();
             var tools = (ADXCommandBarPopup)menu.Controls.Single();
             Assert.IsType<ADXCommandBarButton>(tools.Controls.Single());

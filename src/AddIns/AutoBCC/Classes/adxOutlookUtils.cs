@@ -189,8 +189,10 @@ namespace ObroVik.Addins.AutoBCC.Classes
       if (this.VersionMajor != OUTLOOK_2002)
       {
         string s = this.currentModule.OutlookApp.Version;
-        // The number after the last dot of Version is used as the build.
-        VersionBuild = Convert.ToInt32(s.Substring(s.LastIndexOf(".") + 1));
+        string[] versionParts = s.Split('.');
+        // A four-part Version gives its third part as the build, so "12.0.6423.1000" gives 6423;
+        // Outlook 2000's "9.0.0.2711" has 0 there and gives the number after the last dot.
+        VersionBuild = Convert.ToInt32(versionParts.Length == 4 && versionParts[2] != "0" ? versionParts[2] : s.Substring(s.LastIndexOf(".") + 1));
       }
 
       // Walking backwards returns the highest table build not above the running build. For

@@ -441,8 +441,14 @@ namespace ObroVik.AddIns.Common.OL
                 string sBuild = (string)_outlookApp.GetType().InvokeMember("Build",
                     BindingFlags.GetProperty, null, _outlookApp, null, _outlookCulture);
 
-                // Keeps only the text after the last dot, so "14.0.7015.1000" becomes 1000 and a
-                // plain "7015" is left unchanged. Non-numeric text makes ToInt32 throw.
+                // A four-part version keeps its third part, so "14.0.7015.1000" becomes 7015; Outlook 2000's
+                // "9.0.0.2720" has 0 there and keeps its last part. Then only the text after the last dot
+                // is kept, so a plain "7015" is left unchanged. Non-numeric text makes ToInt32 throw.
+                string[] versionParts = sBuild.Split('.');
+                if (versionParts.Length == 4 && versionParts[2] != "0")
+                {
+                    sBuild = versionParts[2];
+                }
                 while (sBuild.IndexOf(".") >= 0)
                 {
                     sBuild = sBuild.Remove(0, sBuild.IndexOf(".") + 1);
