@@ -62,6 +62,8 @@ namespace ObroVik.Addins.AutoBCC
 		private int nVersion;
 		[DllImport("MAPI32.DLL")]
 		private static extern int MAPIFreeBuffer(IntPtr lpBuffer);
+		[DllImport("MAPI32.DLL")]
+		private static extern int MAPIAllocateBuffer(uint cbSize, out IntPtr lppBuffer);
 		private AddinModule currentModule = ADXAddinModule.CurrentInstance as AddinModule;
 		#endregion
 
@@ -526,7 +528,8 @@ namespace ObroVik.Addins.AutoBCC
 
 			// This allocates space for exactly five SPropValue records, with 8 bytes to spare.
 			// cValues below must stay at 5 to match.
-			IntPtr rgPropVals = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SPropValue))*5 + 8);
+			IntPtr rgPropVals;
+			MAPIAllocateBuffer((uint)(Marshal.SizeOf(typeof(SPropValue))*5 + 8), out rgPropVals);
 			IntPtr _iptr = IntPtr.Zero;
 
 			// ADRENTRY structure - common information about the recipient 
@@ -579,7 +582,8 @@ namespace ObroVik.Addins.AutoBCC
 		{
 			ADRENTRY adrEntry = new ADRENTRY();
 
-			IntPtr rgPropVals = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SPropValue))*5 + 8);
+			IntPtr rgPropVals;
+			MAPIAllocateBuffer((uint)(Marshal.SizeOf(typeof(SPropValue))*5 + 8), out rgPropVals);
 			IntPtr _iptr = IntPtr.Zero;
 
 			// ADRENTRY structure - common information about the recipient 
@@ -638,7 +642,8 @@ namespace ObroVik.Addins.AutoBCC
 				int nSize = Marshal.SizeOf(typeof(ADRENTRY));
 
 				// create ansi LpADRLIST
-				IntPtr lpAddrList = Marshal.AllocHGlobal(4+nSize*nEntriesCount);
+				IntPtr lpAddrList;
+				MAPIAllocateBuffer((uint)(4+nSize*nEntriesCount), out lpAddrList);
 				Marshal.WriteInt32(lpAddrList, nEntriesCount);
 				IntPtr iptrList = new IntPtr(lpAddrList.ToInt32()+4);
 				
@@ -648,7 +653,8 @@ namespace ObroVik.Addins.AutoBCC
 
 						// The trial resolve runs on a separate one-entry list, so a failure
 						// doesn't touch the combined list.
-						IntPtr  lpAdrList = Marshal.AllocHGlobal(4 + nSize);
+						IntPtr  lpAdrList;
+						MAPIAllocateBuffer((uint)(4 + nSize), out lpAdrList);
 						Marshal.WriteInt32(lpAdrList, 1);
 						IntPtr iptrList1 = new IntPtr (lpAdrList.ToInt32()+4);
 						Marshal.StructureToPtr(entry, iptrList1, true);
@@ -657,14 +663,16 @@ namespace ObroVik.Addins.AutoBCC
 							int nResolvedNamesRes = ab.ResolveName (0, 0, null, lpAdrList);
 							if (nResolvedNamesRes == 0)
 							{
-								// On success, the entry is appended to the combined list and the
-								// write position moves on by one ADRENTRY.
+								// On success, the resolved entry that ResolveName left in the one-entry
+								// list is appended to the combined list and the write position moves on
+								// by one ADRENTRY.
+								entry = (ADRENTRY)Marshal.PtrToStructure(iptrList1, typeof(ADRENTRY));
 								Marshal.StructureToPtr(entry, iptrList, true);
 								nSize = Marshal.SizeOf(typeof(ADRENTRY));
 								iptrList = new IntPtr(iptrList.ToInt32()+nSize);
 								if (lpAdrList != IntPtr.Zero)
 								{
-									Marshal.FreeHGlobal(lpAdrList);
+									MAPIFreeBuffer(lpAdrList);
 								}
 							}
 							else
@@ -676,11 +684,11 @@ namespace ObroVik.Addins.AutoBCC
 						{
 							if (lpAdrList != IntPtr.Zero)
 							{
-								Marshal.FreeHGlobal(lpAdrList);
+								MAPIFreeBuffer(lpAdrList);
 							}
 							if (entry.rgPropVals != IntPtr.Zero)
 							{
-								Marshal.FreeHGlobal(entry.rgPropVals);
+								MAPIFreeBuffer(entry.rgPropVals);
 							}
 
 							// If the trial resolve throws, the recipient falls back to a one-off
@@ -728,8 +736,10 @@ namespace ObroVik.Addins.AutoBCC
 				if (ab !=  null)
 				{
                     IntPtr iptrName = IntPtr.Zero;
-                    IntPtr lpAdrList = Marshal.AllocHGlobal(16);
-                    IntPtr lpColsResolve = Marshal.AllocHGlobal(16);
+                    IntPtr lpAdrList;
+                    IntPtr lpColsResolve;
+                    MAPIAllocateBuffer(16, out lpAdrList);
+                    MAPIAllocateBuffer(16, out lpColsResolve);
                     // This is a single SPropValue: a display-name tag, a padding word, and then a
                     // pointer to the ANSI copy of the address.
                     Marshal.WriteInt32(lpAdrList, (int)PR_DISPLAY_NAME_A);
@@ -830,11 +840,11 @@ namespace ObroVik.Addins.AutoBCC
                         }
                         if (lpAdrList != IntPtr.Zero && Marshal.ReadInt32(new IntPtr(lpColsResolve.ToInt32() + 12)) == lpAdrList.ToInt32())
                         {
-                            Marshal.FreeHGlobal(lpAdrList);
+                            MAPIFreeBuffer(lpAdrList);
                         }
                         if (lpColsResolve != IntPtr.Zero)
                         {
-                            Marshal.FreeHGlobal(lpColsResolve);
+                            MAPIFreeBuffer(lpColsResolve);
                         }
 					}
 					

@@ -42,6 +42,8 @@ namespace ObroVik.AddIns.AutoBCC
 
         [DllImport("MAPI32.DLL")]
         private static extern int MAPIFreeBuffer(IntPtr pv);
+        [DllImport("MAPI32.DLL")]
+        private static extern int MAPIAllocateBuffer(uint cbSize, out IntPtr ppBuffer);
         public List<adxRecipient> SelectedRecipients;
         public  adxAddressBook()
         {
@@ -682,8 +684,8 @@ namespace ObroVik.AddIns.AutoBCC
         }
 
         /// <summary>
-        /// Builds an unresolved entry with five properties. The caller owns the value block and the
-        /// string allocations.
+        /// Builds an unresolved entry with five properties. The value block comes from MAPI's allocator,
+        /// as ResolveName frees and replaces it; the caller owns it and the string allocations.
         /// </summary>
         private ADRENTRY addrEntryOneOffAddress(adxRecipient recipient)
         {
@@ -692,7 +694,7 @@ namespace ObroVik.AddIns.AutoBCC
             IntPtr pPropVal = new IntPtr();
             // This holds five 16-byte property values plus 8 spare bytes. The 16-byte offsets used
             // below assume SPropValue is 16 bytes long.
-            pPropVal = Marshal.AllocHGlobal(iPropValLength * 5 + 8);
+            MAPIAllocateBuffer((uint)(iPropValLength * 5 + 8), out pPropVal);
 
             IntPtr pTmp = new IntPtr();
             addrEntry.ulReserved = 0;
@@ -746,7 +748,7 @@ namespace ObroVik.AddIns.AutoBCC
             ADRENTRY addrEntry = new ADRENTRY();
             int iPropValLength = Marshal.SizeOf(typeof(SPropValue));
             IntPtr pPropVal = new IntPtr();
-            pPropVal = Marshal.AllocHGlobal(iPropValLength * 5 + 8);
+            MAPIAllocateBuffer((uint)(iPropValLength * 5 + 8), out pPropVal);
 
             IntPtr pTmp = new IntPtr();
             addrEntry.ulReserved = 0;
@@ -806,7 +808,8 @@ namespace ObroVik.AddIns.AutoBCC
                 // The address list is a 4-byte entry count followed by count ADRENTRY structures.
                 // Space is reserved for every recipient, so there is room whether an entry
                 // resolves or falls back to a one-off entry.
-                IntPtr pADRENTRY = Marshal.AllocHGlobal(4 + iLength * count);
+                IntPtr pADRENTRY;
+                MAPIAllocateBuffer((uint)(4 + iLength * count), out pADRENTRY);
                 Marshal.WriteInt32(pADRENTRY, count);
                 // This pointer moves forward by one ADRENTRY each time an entry is written, so
                 // entries are packed in the order of the input list.
@@ -816,7 +819,8 @@ namespace ObroVik.AddIns.AutoBCC
                     ADRENTRY addrEntry = addrEntryAddress(addreses[i]);
                     // Each address is first tried on its own, in a one-entry list (count 1
                     // followed by the entry), to see whether the address book can resolve it.
-                    IntPtr adrListPtr = Marshal.AllocHGlobal(4 + iLength);
+                    IntPtr adrListPtr;
+                    MAPIAllocateBuffer((uint)(4 + iLength), out adrListPtr);
                     Marshal.WriteInt32(adrListPtr, 1);//адрес арр(1)                    
                     IntPtr adrListEntryPtr = new IntPtr(adrListPtr.ToInt32() + 4);
                     Marshal.StructureToPtr(addrEntry, adrListEntryPtr, true);
@@ -824,11 +828,14 @@ namespace ObroVik.AddIns.AutoBCC
                     {
                         if (adrBook.ResolveName(0, 0, null, adrListPtr) == 0)
                         {
+                            // ResolveName has freed the entry's values and put the resolved ones in
+                            // the one-entry list; those move to the combined list.
+                            addrEntry = (ADRENTRY)Marshal.PtrToStructure(adrListEntryPtr, typeof(ADRENTRY));
                             Marshal.StructureToPtr(addrEntry, nextEntryPointer, true);
                             nextEntryPointer = new IntPtr(nextEntryPointer.ToInt32() + Marshal.SizeOf(typeof(ADRENTRY)));
                             if (adrListPtr != IntPtr.Zero)
                             {
-                                Marshal.FreeHGlobal(adrListPtr);
+                                MAPIFreeBuffer(adrListPtr);
                             }
                         }
                         else
@@ -840,12 +847,12 @@ namespace ObroVik.AddIns.AutoBCC
                     {
                         if (adrListPtr != IntPtr.Zero)
                         {
-                            Marshal.FreeHGlobal(adrListPtr);
+                            MAPIFreeBuffer(adrListPtr);
                         }
 
                         if (addrEntry.rgPropVals != IntPtr.Zero)
                         {
-                            Marshal.FreeHGlobal(addrEntry.rgPropVals);
+                            MAPIFreeBuffer(addrEntry.rgPropVals);
                         }
                         // When the single resolve fails, a one-off entry is built instead. It
                         // uses OneOffAddress as the display name, so the recipient can still be
@@ -899,8 +906,10 @@ namespace ObroVik.AddIns.AutoBCC
                     IntPtr pstrAddr = IntPtr.Zero;
                     // This builds one 16-byte property value by hand: the tag at offset 0, zero
                     // padding at offset 4, and the ANSI string pointer at offset 8.
-                    IntPtr sPropValPtr = Marshal.AllocHGlobal(16);
-                    IntPtr lPropArrayPtr = Marshal.AllocHGlobal(16);
+                    IntPtr sPropValPtr;
+                    IntPtr lPropArrayPtr;
+                    MAPIAllocateBuffer(16, out sPropValPtr);
+                    MAPIAllocateBuffer(16, out lPropArrayPtr);
                     Marshal.WriteInt32(sPropValPtr, (int)CONSTANTS.PR_DISPLAY_NAME_A);
                     Marshal.WriteInt32(new IntPtr(sPropValPtr.ToInt32() + 4), 0);
                     pstrAddr = Marshal.StringToHGlobalAnsi(address);
@@ -991,11 +1000,11 @@ namespace ObroVik.AddIns.AutoBCC
                         }
                         if (sPropValPtr != IntPtr.Zero && Marshal.ReadInt32(new IntPtr(lPropArrayPtr.ToInt32() + 12)) == sPropValPtr.ToInt32())
                         {
-                            Marshal.FreeHGlobal(sPropValPtr);
+                            MAPIFreeBuffer(sPropValPtr);
                         }
                         if (lPropArrayPtr != IntPtr.Zero)
                         {
-                            Marshal.FreeHGlobal(lPropArrayPtr);
+                            MAPIFreeBuffer(lPropArrayPtr);
                         }
                     }
                 }
